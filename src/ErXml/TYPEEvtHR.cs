@@ -1,0 +1,16 @@
+using System.Xml.Serialization;
+
+namespace Zentevik.LanmeBex.DataSDK.ErXml {
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    [System.SerializableAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.1432")]
+    public enum TYPEEvtHR {
+        
+        /// <remarks/>
+        @true,
+        
+        /// <remarks/>
+        @false,
+    }
+}

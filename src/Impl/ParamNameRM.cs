@@ -1,0 +1,40 @@
+using System.Globalization;
+
+namespace Zentevik.LanmeBex.DataSDK.Impl
+{
+	/// <summary>
+	/// Get a string of parameter name for active locale.
+	/// </summary>
+	internal class ParamNameRM : RM
+	{
+		private const string ResourceName = "Zentevik.LanmeBex.DataSDK.Impl.Resource.ParamName";
+
+		static ParamNameRM()
+		{
+			// The name must match the embedded resource's manifest name exactly, or every lookup
+			// falls back to the key.
+			sRm = new System.Resources.ResourceManager(
+				ResourceName,
+				typeof(ParamNameRM).Assembly);
+		}
+
+		/// <summary>
+		/// A null culture makes lookups follow the thread's culture.
+		/// </summary>
+		public ParamNameRM() : this(null)
+		{
+		}
+
+		public ParamNameRM(CultureInfo culture) : base(culture)
+		{
+		}
+		#region internal implementation
+
+		protected override System.Resources.ResourceManager RscMgr
+		{
+			get { return sRm; }
+		}
+		static private System.Resources.ResourceManager sRm;
+		#endregion
+	}
+}
