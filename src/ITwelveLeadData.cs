@@ -1,7 +1,18 @@
 using System;
+using System.IO;
 
 namespace Zentevik.LanmeBex.DataSDK
 {
+    /// <summary>
+    /// A twelve-lead XML record; whoever reads DataStream disposes the stream.
+    /// </summary>
+    public interface ITwelveLeadData
+    {
+        Stream DataStream { get; }
+
+        string DataName { get; }
+    }
+
     /// <summary>
     /// A twelve-lead record that carries its own identifier and time, as opposed to a record of a
     /// transfer.

@@ -92,4 +92,11 @@ namespace Zentevik.LanmeBex.DataSDK
         milliG,
         uV
     };
+
+	/// <summary>
+	/// A vital sign reading.
+	/// </summary>
+	public interface IVital : IMeasurement
+	{
+	}
 }

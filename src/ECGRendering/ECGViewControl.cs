@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Zentevik.LanmeBex.DataSDK.Common;
-using Zentevik.LanmeBex.DataSDK.ECG;
 
 namespace Zentevik.LanmeBex.DataSDK.ECGRendering {
    /// <summary>

@@ -12,6 +12,10 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
     {
         public const int SIZE = 10;
         public const short VERSION = 1;
+        /// <summary>Sizes of the id and length fields of a record, and of both together.</summary>
+        public const int ID_SIZE = 2;
+        public const int LENGTH_SIZE = 2;
+        public const int TLByteLength = ID_SIZE + LENGTH_SIZE;
         private bool mIsBigEndian;
         private Int16 mVersion;
         private ErXmlFileType mFileType = ErXmlFileType.Events;

@@ -4,8 +4,6 @@ using System.IO;
 using System.Xml;
 using Zentevik.LanmeBex.DataSDK.Hic;
 using Zentevik.LanmeBex.DataSDK.Hic.DfHic;
-using Zentevik.LanmeBex.DataSDK.Hic.LsHic;
-using Zentevik.LanmeBex.DataSDK.HIC;
 using Zentevik.LanmeBex.DataSDK.Common;
 
 namespace Zentevik.LanmeBex.DataSDK.ErXml

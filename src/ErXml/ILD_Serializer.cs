@@ -153,37 +153,37 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
 
         public void Append(Int16 v)
         {
-            Begin((short)ErXmlEventAttr.int16);
+            Begin((short)ErXmlDataType.Int16);
             Put(v, ref mOffset);
             End();
         }
         public void Append(Int32 v)
         {
-            Begin((short)ErXmlEventAttr.int32);
+            Begin((short)ErXmlDataType.Int32);
             Put(v, ref mOffset);
             End();
         }
         public void Append(Int64 v)
         {
-            Begin((short)ErXmlEventAttr.int64);
+            Begin((short)ErXmlDataType.Int64);
             Put(v, ref mOffset);
             End();
         }
         public void Append(Boolean v)
         {
-            Begin((short)ErXmlEventAttr.boolean);
+            Begin((short)ErXmlDataType.Bool);
             Put(v, ref mOffset);
             End();
         }
         public void Append(String v)
         {
-            Begin((short)ErXmlEventAttr.utf16);
+            Begin((short)ErXmlDataType.UString);
             Put(v, ref mOffset);
             End();
         }
         public void Append(Decimal v)
         {
-            Begin((short)ErXmlEventAttr.decimal32);
+            Begin((short)ErXmlDataType.Fixed3);
             Put(v, ref mOffset);
             End();
         }

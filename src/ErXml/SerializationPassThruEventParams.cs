@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Zentevik.LanmeBex.DataSDK.ECGRendering;
-using Zentevik.LanmeBex.DataSDK.Alarm;
 using Zentevik.LanmeBex.DataSDK.ErXml;
 
 namespace Zentevik.LanmeBex.DataSDK.ErXml

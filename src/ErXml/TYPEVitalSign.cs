@@ -266,10 +266,10 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
             }
 
             buffer.Begin((short)vsType);
-            buffer.Append(ErXmlEventAttr.TIME, msecsField);
-            buffer.Append(ErXmlEventAttr.CONTINUOUS, continuousField);
-            buffer.Append(ErXmlEventAttr.ALARMS_ON, alarmsOnField);
-            buffer.Append(ErXmlEventAttr.LABEL, labelField);
+            buffer.Append(ErXmlEventAttr.erx_msecs, msecsField);
+            buffer.Append(ErXmlEventAttr.erx_continuous, continuousField);
+            buffer.Append(ErXmlEventAttr.erx_alarmsOn, alarmsOnField);
+            buffer.Append(ErXmlEventAttr.erx_label, labelField);
             ERBinaryUtil.Serialize<ErXmlTrendType>(avgMethodField, buffer);
             ERBinaryUtil.Serialize<ErXmlUnitType>(unitsField, buffer);
 
@@ -303,17 +303,17 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
                     break;
                 }
 
-                if (ErXmlEventAttr.TIME == (ErXmlEventAttr)dataID) {
+                if (ErXmlEventAttr.erx_msecs == (ErXmlEventAttr)dataID) {
                     int t;
                     if (ERBinaryUtil.GetValue(buf, offset + 4, dataLength - 4, hdr, out t)) {
                         vs.msecs = t;
                         hasTime = true;
                     }
-                } else if (ErXmlEventAttr.CONTINUOUS == (ErXmlEventAttr)dataID) {
+                } else if (ErXmlEventAttr.erx_continuous == (ErXmlEventAttr)dataID) {
                     ERBinaryUtil.GetAndSetBoolValue(buf, offset + 4, dataLength - 4, hdr, ref vs.continuousField);
-                } else if (ErXmlEventAttr.ALARMS_ON == (ErXmlEventAttr)dataID) {
+                } else if (ErXmlEventAttr.erx_alarmsOn == (ErXmlEventAttr)dataID) {
                     ERBinaryUtil.GetAndSetBoolValue(buf, offset + 4, dataLength - 4, hdr, ref vs.alarmsOnField);
-                } else if (ErXmlEventAttr.LABEL == (ErXmlEventAttr)dataID) {
+                } else if (ErXmlEventAttr.erx_label == (ErXmlEventAttr)dataID) {
                     vs.label = ERBinaryUtil.GetStringValue(buf, offset + 4, dataLength - 4, hdr);
                 } else {
                     var unitType = ERBinaryUtil.ExactCast<ErXmlUnitType>(dataID);

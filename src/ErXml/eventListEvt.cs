@@ -397,7 +397,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml {
 				return;
 			}
 			buffer.Begin( (short)evt_type.Value );
-			buffer.Append( ErXmlEventAttr.EventTime, msecs );
+			buffer.Append( ErXmlEventAttr.erx_msecs, msecs );
 			if ( null != measMode ) {
 				ERBinaryUtil.Serialize<ErXmlMeasModeType>( measMode, buffer );
 			}
@@ -426,7 +426,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml {
 					TraceLog.LogWarning( "invalid length {0} for param {1}({1:x}) Evt {2}", len, id, ev_type );
 					break;
 				}
-				if ( (short)ErXmlEventAttr.EventTime == id ) {
+				if ( (short)ErXmlEventAttr.erx_msecs == id ) {
 					int ms;
 					if ( ERBinaryUtil.GetValue( buf, i + ERBinaryHeader.TLByteLength, len - ERBinaryHeader.TLByteLength, hdr, out ms ) ) {
 						evt.msecs = ms;

@@ -58,8 +58,8 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
             }
 
             buffer.Begin((short)rwType);
-            buffer.Append(ErXmlEventAttr.TIME, msecsField);
-            buffer.Append(ErXmlEventAttr.CHANNEL_NUM, cidField);
+            buffer.Append(ErXmlEventAttr.erx_msecs, msecsField);
+            buffer.Append(ErXmlEventAttr.erx_cid, cidField);
             buffer.End();
         }
 
@@ -90,13 +90,13 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
                     break;
                 }
 
-                if ((int) ErXmlEventAttr.TIME == dataID) {
+                if ((int) ErXmlEventAttr.erx_msecs == dataID) {
                     int i;
                     if (ERBinaryUtil.GetValue(buf, offset, dataLength, hdr, out i)) {
                         rwave.msecs = i;
                         hasTime = true;
                     }
-                } else if ((int) ErXmlEventAttr.CHANNEL_NUM == dataID) {
+                } else if ((int) ErXmlEventAttr.erx_cid == dataID) {
                     int i;
                     if (ERBinaryUtil.GetValue(buf, offset, dataLength, hdr, out i)) {
                         rwave.cid = i;

@@ -131,7 +131,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXmlDevice
                     // normally, it should only happen when the index file exists but the data files are not
                     if (member_file_map.Count <= 1) return false;
 
-                    data_store_file = data_store + @"\" + case_id + LocalFileDataStore.FILE_EXT;
+                    data_store_file = Path.Combine(data_store, case_id + LocalFileDataStore.FILE_EXT);
                     try
                     {
                         using (IHicWriter hic_writer = HicUtility.GetWriter(data_store_file))
@@ -240,8 +240,8 @@ namespace Zentevik.LanmeBex.DataSDK.ErXmlDevice
             bool added = false;
             // Index names may use forward slashes and a leading .\, and both are normalised before
             // the lookup. The unmodified name is still used as the member name.
-            string file_name = member.Replace('/', '\\');
-            if (file_name.StartsWith(@".\")) file_name = file_name.Substring(2);
+            string file_name = member.Replace('\\', '/').Replace('/', Path.DirectorySeparatorChar);
+            if (file_name.StartsWith("." + Path.DirectorySeparatorChar)) file_name = file_name.Substring(2);
             string candidate_file = CandidateExternalFile(file_name);
             if (candidate_file != null) 
             {
@@ -298,7 +298,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXmlDevice
         #region private methods
         private void AddECGDataFiles(HicMemberFilenameMap file_map, string wf_file)
         {
-            string wf_filename = wf_file.Replace('/', '\\');
+            string wf_filename = wf_file.Replace('\\', '/').Replace('/', Path.DirectorySeparatorChar);
             XmlDocument wf_doc = LoadCandidateXmlDoc(wf_filename);
             if (wf_doc != null) 
             {

@@ -7,7 +7,7 @@ namespace Zentevik.LanmeBex.DataSDK.Hic {
     /// <summary>
     /// Folder-based hics, where each hic is a directory named *.hic.
     /// </summary>
-    internal static class DfHicUtility {
+    internal static class HicUtility {
         public static IHicReader GetReader(string hic_name) {
             return new DfHicReader(hic_name);
         }

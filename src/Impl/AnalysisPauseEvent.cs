@@ -10,7 +10,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 	{
 		AnalysisPauseType mPauseType;
 
-		public AnalysisPauseEvent(AnalysisPauseType pause_type) : base(MonitorEventType.analysisPause)
+		public AnalysisPauseEvent(AnalysisPauseType pause_type) : base(MonitorEventType.pause)
 		{
 			mPauseType = pause_type;
 		}

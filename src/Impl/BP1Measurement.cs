@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.Tools;
-using Zentevik.LanmeBex.DataSDK.Validation;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

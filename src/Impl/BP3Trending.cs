@@ -2,7 +2,7 @@ using System;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
 {
-    class BP3Trending : BP3, IBP3Trending
+    class BP3Trending : BP3, IBP3Trending, ITrending_Internal
     {
         int     mMilliseconds;
         string  mSource;

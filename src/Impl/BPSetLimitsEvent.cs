@@ -1,5 +1,4 @@
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.Internationalization;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

@@ -1,6 +1,4 @@
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.Tools;
-using Zentevik.LanmeBex.DataSDK.Validation;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

@@ -1,5 +1,4 @@
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.MonitorEvents;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
 {

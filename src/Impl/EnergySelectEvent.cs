@@ -1,5 +1,4 @@
 using System;
-using Zentevik.LanmeBex.DataSDK.MonitorEvents;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
 {
@@ -18,7 +17,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 		/// energy must be non-null and of type energy. The failure is logged before it is thrown.
 		/// </summary>
 		public EnergySelectEvent(Measurement energy)
-			: base(MonitorEventType.EnergySelect)
+			: base(MonitorEventType.energySelect)
 		{
 			if (energy == null)
 			{

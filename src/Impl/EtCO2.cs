@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using Zentevik.LanmeBex.DataSDK.Impl;
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.ErXml.Hic;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

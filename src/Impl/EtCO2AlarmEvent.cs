@@ -1,4 +1,3 @@
-using Zentevik.LanmeBex.DataSDK.Internationalization;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.Tools;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

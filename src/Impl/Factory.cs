@@ -567,7 +567,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
         public override void Serialize(IEvt evt)
         {
             base.Serialize(evt);
-            evt.Add(ErXmlParamType.tempSrc, this.mSource);
+            evt.Add(ErXmlParamType.measLabel, this.mSource);
         }
         #endregion
     }
@@ -592,7 +592,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
     {
         private DateTime mCurrentTime;
 
-        public TimeUpdateEvent(DateTime current_time) : base(MonitorEventType.timeUpdated)
+        public TimeUpdateEvent(DateTime current_time) : base(MonitorEventType.timeUpdate)
         {
             mCurrentTime = current_time;
         }

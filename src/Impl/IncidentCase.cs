@@ -435,7 +435,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl {
                 // With no writer the case is serialized as a separate document; only a null result
                 // counts as failure, and any exception is logged and reported as false.
                 if (null == w) {  // create new document outside of the fileset ...
-                    XmlDocument doc = Serializer.Serialize(this, fileset);
+                    string doc = Serializer.Serialize(this, fileset);
                     if (null == doc) return false;
                 } else {      // create document inside the XML file group
                     SerializeInner(w, fileset);

@@ -1,4 +1,3 @@
-using Zentevik.LanmeBex.DataSDK.Tools;
 using Zentevik.LanmeBex.DataSDK.ErXml;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl

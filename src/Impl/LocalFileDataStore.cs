@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using Zentevik.LanmeBex.DataSDK.Hic;
-using Zentevik.LanmeBex.DataSDK.ErXml.Hic;
-using Zentevik.LanmeBex.DataSDK.Tools;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
    {
@@ -191,7 +189,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
                if( mStore != null )
                   {
                   // The file name is built as <case_id>.hic directly under the store directory.
-                  string file = mStore.FullName + "\\" + filename;
+                  string file = Path.Combine(mStore.FullName, filename);
                   HicUtility.Delete(file);
                   // Clears the cache so the next read reloads the cases from disk.
                   this.Refresh();

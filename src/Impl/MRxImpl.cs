@@ -90,13 +90,13 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
                 switch (severity_name.Trim())
                 {
                     case "(***)":
-                        mSeverity = ErXmlAlarmSeverityType.hi;
+                        mSeverity = ErXmlAlarmSeverityType.SeverityRed;
                         break;
                     case "(**)":
-                        mSeverity = ErXmlAlarmSeverityType.med;
+                        mSeverity = ErXmlAlarmSeverityType.SeverityYellow;
                         break;
                     case "":
-                        mSeverity = ErXmlAlarmSeverityType.low;
+                        mSeverity = ErXmlAlarmSeverityType.SeverityInop;
                         break;
                     default:
                         try

@@ -1,5 +1,4 @@
 using System.Globalization;
-using Zentevik.LanmeBex.DataSDK.MonitorEvents;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
 {

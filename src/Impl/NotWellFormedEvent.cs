@@ -1,4 +1,3 @@
-using Zentevik.LanmeBex.DataSDK.Tools;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

@@ -1,7 +1,4 @@
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.Tools;
-using Zentevik.LanmeBex.DataSDK.Validation;
-using Zentevik.LanmeBex.DataSDK.ErXml.Hic;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

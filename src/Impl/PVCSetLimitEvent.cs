@@ -1,8 +1,5 @@
 using System;
-using Zentevik.LanmeBex.DataSDK.Tools;
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.Internationalization;
-using Zentevik.LanmeBex.DataSDK.Validation;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

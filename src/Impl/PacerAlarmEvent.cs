@@ -1,6 +1,4 @@
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.Validation;
-using Zentevik.LanmeBex.DataSDK.Tools;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
     {

@@ -15,7 +15,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 		/// Both checks run before the base finishes; a null or non-age measurement is logged and
 		/// then thrown.
 		/// </summary>
-		public PatientAgeEvent(Measurement age) : base(MonitorEventType.patientAge) {
+		public PatientAgeEvent(Measurement age) : base(MonitorEventType.ptAge) {
 			
 			if (age == null)
 			{

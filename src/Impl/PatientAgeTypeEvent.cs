@@ -10,7 +10,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 	/// </summary>
 	internal class PatientAgeTypeEvent : PatientBoolInfoEvent, IPatientAgeTypeEvent
 	{
-		public PatientAgeTypeEvent(bool is_pediatric): this(MonitorEventType.patientAgeType, is_pediatric) {}
+		public PatientAgeTypeEvent(bool is_pediatric): this(MonitorEventType.ptAgeType, is_pediatric) {}
 		public PatientAgeTypeEvent(MonitorEventType ev_type, bool is_pediatric) : base(ev_type, is_pediatric) {}
 	
 		public bool IsPediatric

@@ -11,7 +11,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 	{
 		private DateTime mDOB;
 		
-		public PatientDOBEvent(DateTime dob) : base(MonitorEventType.patientDOB) {
+		public PatientDOBEvent(DateTime dob) : base(MonitorEventType.ptDateOfBirth) {
 			mDOB = dob;
 		}
 		

@@ -9,7 +9,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 	{
 		private string mPatientId;
 		
-		public PatientIdEvent(string id) : base(MonitorEventType.patientId) {
+		public PatientIdEvent(string id) : base(MonitorEventType.ptId) {
 			mPatientId = id;
 		}
 		

@@ -13,7 +13,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 		/// </summary>
 		private TypeOfPatientName mTypeOfName = TypeOfPatientName.Unspecified;
 		
-		public PatientNameEvent(string name, TypeOfPatientName t) : base(MonitorEventType.patientName) {
+		public PatientNameEvent(string name, TypeOfPatientName t) : base(MonitorEventType.ptName) {
 			mName = name; mTypeOfName = t;
 		}
 		/// <summary>

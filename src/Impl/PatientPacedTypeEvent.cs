@@ -9,7 +9,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 	/// </summary>
 	internal class PatientPacedTypeEvent : PatientBoolInfoEvent, IPatientPacedTypeEvent
 	{
-		public PatientPacedTypeEvent(bool is_paced): base(MonitorEventType.patientPaced, is_paced) {}
+		public PatientPacedTypeEvent(bool is_paced): base(MonitorEventType.ptPacedType, is_paced) {}
 
 		public bool IsPaced
 		{ get { return IsTrue; } }

@@ -9,7 +9,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 	/// </summary>
 	internal class PatientSexEvent : PatientBoolInfoEvent, IPatientSexEvent
 	{
-		public PatientSexEvent(bool is_male): base(MonitorEventType.patientSex, is_male) {}
+		public PatientSexEvent(bool is_male): base(MonitorEventType.ptSex, is_male) {}
 
 		public bool IsMale
 		{ get { return IsTrue; } }

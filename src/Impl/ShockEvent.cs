@@ -2,7 +2,6 @@ using System;
 
 using Zentevik.LanmeBex.DataSDK;
 using Zentevik.LanmeBex.DataSDK.ErXml;
-using Zentevik.LanmeBex.DataSDK.Exceptions;
 // internals:
 // DefibEvent
 

@@ -2,7 +2,7 @@ using System;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
 {
-    abstract class VitalTrending : Vital, IVitalTrending
+    abstract class VitalTrending : Vital, IVitalTrending, ITrending_Internal
     {
         int     mMilliseconds;
         string  mSource;

@@ -4,7 +4,6 @@ using System.IO.Compression;
 
 using Zentevik.LanmeBex.DataSDK.Impl;
 using Zentevik.LanmeBex.DataSDK.Common;
-using Zentevik.LanmeBex.DataSDK.Common.Diagnostic;
 
 namespace Zentevik.LanmeBex.DataSDK.MRx
 {

@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Xml;
 using Zentevik.LanmeBex.DataSDK.ErXmlDevice;
 using Zentevik.LanmeBex.DataSDK.Common;
 using Zentevik.LanmeBex.DataSDK.ErXml;
 using Zentevik.LanmeBex.DataSDK.Xml;
 using Zentevik.LanmeBex.DataSDK.Hic;
-using Zentevik.LanmeBex.DataSDK.RuleView;
-using Zentevik.LanmeBex.DataSDK.RuleView.ErXmlDevice;
 using System.Diagnostics;
 using Zentevik.LanmeBex.DataSDK.Impl;
 

@@ -194,8 +194,8 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
                     System.Nullable<BPType> bp_type = evt.GetMRxBPType();
                     if (bp_type.HasValue)
                     {
-                        IMeasurement hi = evt.GetMRxMeasurementParam(MeasurementType.nbpHiLimit);
-                        IMeasurement lo = evt.GetMRxMeasurementParam(MeasurementType.nbpLowLimit);
+                        Impl.Measurement hi = evt.GetMRxMeasurementParam(MeasurementType.nbpHiLimit);
+                        Impl.Measurement lo = evt.GetMRxMeasurementParam(MeasurementType.nbpLowLimit);
                         if (hi != null && lo != null)
                         {
                             return new BPSetLimitsEvent(evt_type, BPSource.NBP, bp_type.Value, hi, lo);

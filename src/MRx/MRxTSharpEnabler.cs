@@ -5,9 +5,7 @@ using System.IO;
 using Zentevik.LanmeBex.DataSDK.ErXml;
 using Zentevik.LanmeBex.DataSDK.Hic;
 using Zentevik.LanmeBex.DataSDK.Impl;
-using Zentevik.LanmeBex.DataSDK.Inspector;
 using Zentevik.LanmeBex.DataSDK.Common;
-using Zentevik.LanmeBex.DataSDK.Common.Diagnostic;
 
 namespace Zentevik.LanmeBex.DataSDK.MRx
 {
@@ -156,7 +154,7 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
             // given.
             if (overriding_start_time != null)
             {
-                CaseLoader.SetIncidentCaseStartTime(hic_writer, (DateTime)overriding_start_time, TimestampType.LoadtimeOverride);
+                global::Zentevik.LanmeBex.DataSDK.CaseLoader.SetIncidentCaseStartTime(hic_writer, (DateTime)overriding_start_time, TimestampType.LoadtimeOverride);
             }
             else if (!mNoTimeSync && mExtPath != null && mExtFile != null)
             {
@@ -179,7 +177,7 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
                             // The delta is added to the start time read from the case, e.g. a
                             // start of 10:00:00 and a delta of +90 s gives 10:01:30.
                             DateTime start_time = mCaseStartTime + delta;
-                            CaseLoader.SetIncidentCaseStartTime(hic_writer, start_time, TimestampType.LoadtimeOverride);
+                            global::Zentevik.LanmeBex.DataSDK.CaseLoader.SetIncidentCaseStartTime(hic_writer, start_time, TimestampType.LoadtimeOverride);
                         }
                     }
                 }

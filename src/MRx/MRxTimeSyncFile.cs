@@ -171,12 +171,12 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
             }
 
             String a = AsciiEncoderUtil.GetStringNoNullChar(buf, 0, 100);
-            // The prefix field at offset 345 comes before the name field, and slashes become
-            // backslashes for Windows paths.
+            // The prefix field at offset 345 comes before the name field, and backslashes become
+            // slashes, which every platform's Path methods split on.
             String b = AsciiEncoderUtil.GetStringNoNullChar(buf, 345, 155);
 
             this.Name = b + a;
-            this.Name = Name.Replace('/', '\\');
+            this.Name = Name.Replace('\\', '/');
 
             int len = 0;
             // The size field is at bytes 124..135. Trailing NULs and spaces are skipped before the

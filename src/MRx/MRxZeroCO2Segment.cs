@@ -10,7 +10,6 @@ using Zentevik.LanmeBex.DataSDK;
 using Zentevik.LanmeBex.DataSDK.Impl;
 
 using Zentevik.LanmeBex.DataSDK.Common;
-using Zentevik.LanmeBex.DataSDK.Common.Diagnostic;
 using Zentevik.LanmeBex.DataSDK.Hic;
 
 namespace Zentevik.LanmeBex.DataSDK.MRx

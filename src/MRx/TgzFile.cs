@@ -5,7 +5,6 @@ using System.IO.Compression;
 
 using Zentevik.LanmeBex.DataSDK.Impl;
 using Zentevik.LanmeBex.DataSDK.Common;
-using Zentevik.LanmeBex.DataSDK.Common.Diagnostic;
 
 namespace Zentevik.LanmeBex.DataSDK.MRx
 {
@@ -76,8 +75,8 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
             get { return mFilename; }
         }
         /// <summary>
-        /// Names are matched case-insensitively with backslash separators, after dropping "./" and
-        /// adding the index folder, e.g. "./a/b.xml" under root "r" becomes "r\a\b.xml".
+        /// Names are matched case-insensitively with slash separators, after dropping "./" and
+        /// adding the index folder, e.g. "./a/b.xml" under root "r" becomes "r/a/b.xml".
         /// </summary>
         public MemoryStream GetMember(string name)
         {
@@ -85,9 +84,8 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
                 name = name.Substring(2);
             if (mFolderPath.Length != 0)
                 name = Path.Combine(mFolderPath, name);
-            // Tar names are compared as stored, so this only matches members whose stored names
-            // use backslashes.
-            name = name.Replace('/', '\\');
+            // Stored names use slashes (TarHeader), so the name is brought to that form.
+            name = name.Replace('\\', '/');
 
             foreach (TarMember member in mMembers)
             {

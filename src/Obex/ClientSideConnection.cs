@@ -204,9 +204,9 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
                 throw new ArgumentNullException("data");
             }
 
-            // Example: max packet 4055 and a 4-character name leave 4055 - 21 - 8 - 5 = 4021 body
+            // Example: max packet 4055 and a 4-character name leave 4055 - 21 - 8 = 4026 body
             // bytes; anything larger is split.
-            int maxDataBytesAllowed = mMaxPacketSize - DATA_PACKET_OVERHEAD - 2 * name.Length - 5;
+            int maxDataBytesAllowed = mMaxPacketSize - DATA_PACKET_OVERHEAD - 2 * name.Length;
             if (data.Length > maxDataBytesAllowed) // see examples in OBEX spec 1.5
             {
                 return PutMultiple(name, data, additional_headers);
@@ -373,7 +373,7 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
             {
                 // A lost connection is reported as a synthetic PreconditionFaled response with no
                 // data.
-                resp = new ResponsePacket(ResponseCode.PreconditionFaled);
+                resp = new ResponsePacket(ResponseCode.PreconditionFailed);
                 data = null;
                 return resp;
             }
@@ -383,7 +383,7 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
             // connection id header
             if (resp.ResponseCode == ResponseCode.OK)
             {
-                HeaderCollection hc = resp.Headers.Select(HeaderSelector.Selector(HeaderCodes.EOB));
+                HeaderCollection hc = resp.Headers.Select(HeaderSelector.Selector(EndOfBodyHeader.HEADER_ID));
                 if (hc.Count > 0)
                 {
                     EndOfBodyHeader eob = (EndOfBodyHeader)hc[0];

@@ -28,6 +28,7 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
         }
 
         // transport in use, also represents the state of connection
+        ITransport mTransport;
         public ITransport Transport
         {
             get { return mTransport; }

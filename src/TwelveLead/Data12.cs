@@ -45,9 +45,9 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLead
             if (mECGData.Filtered == false)
             {
                 // The 12-lead data has not been filtered yet, so apply the report bandwidth filters.
-                LanmeBex.DataSDK.LineFilterType lfType;
-                LanmeBex.DataSDK.LowPassFilterType lpfType;
-                LanmeBex.DataSDK.HighPassFilterType hpfType;
+                LineFilterType lfType;
+                LowPassFilterType lpfType;
+                HighPassFilterType hpfType;
                 bool rpsl;
                 ReportInfo12.ParseReportBandwidth(doc, out lfType, out lpfType, out hpfType, out rpsl);
                 mECGData.ApplyFilters(lfType, lpfType, hpfType, rpsl);

@@ -847,13 +847,13 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLead
             switch (lp)
             {
                 case LowPassFilterType.LP150:
-                    lp_filt = new LP150Filter();
+                    lp_filt = new LP150Filter(mSamplingRate);
                     break;
                 case LowPassFilterType.LP100:
-                    lp_filt = new LP100Filter();
+                    lp_filt = new LP100Filter(mSamplingRate);
                     break;
                 case LowPassFilterType.LP40:
-                    lp_filt = new LP40Filter();
+                    lp_filt = new LP40Filter(mSamplingRate);
                     break;
                 default:
                     lp_filt = new NoOpFilter();

@@ -83,15 +83,15 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLead
 
         /// <summary>
         /// Decodes in place from a second-difference prediction. The key seeds the first residual,
-        /// and each later residual is the stored value minus 64. The first two samples and the last
-        /// sample are left unchanged.
+        /// and each later residual is the stored value minus 64. The first two samples are left
+        /// unchanged.
         /// </summary>
         public static void DecodeECG(short[] data, short key)
         {
             int XN_1 = key;
             int XN_2 = data[0];
             int XN1 = data[1];
-            for (int i = 2; i < data.Length - 1; i++)
+            for (int i = 2; i < data.Length; i++)
             {
                 int xn = 2 * XN1 - XN_2 - XN_1;
                 XN_1 = data[i] - 64;

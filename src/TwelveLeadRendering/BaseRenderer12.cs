@@ -233,10 +233,9 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLeadRendering
                 // Channel has valid data, so plot the channel data as usua
                 float[] scaled_data = channel_data.GetScaledData(sample_start, n_samples);
 
-                // The array is sized from the returned data but filled for n_samples, so
-                // GetScaledData must return at least n_samples values.
+                // A channel shorter than n_samples gives fewer points; only those are drawn.
                 PointF[] points = new PointF[scaled_data.Length];
-                for (int i = 0; i < n_samples; i++)
+                for (int i = 0; i < points.Length; i++)
                 {
                     // Y is negated because screen Y grows downward while positive voltage should
                     // rise.

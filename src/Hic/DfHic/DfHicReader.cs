@@ -43,7 +43,7 @@ namespace Zentevik.LanmeBex.DataSDK.Hic.DfHic {
         }
 
         private FileInfo GetFileInfo(int idx) {
-            string fullpath = mHicName + @"\" + this[idx];
+            string fullpath = mHicName + Path.DirectorySeparatorChar + this[idx].Replace('\\', Path.DirectorySeparatorChar);
             FileInfo fi = new FileInfo( fullpath);
             return fi;
         }
@@ -55,8 +55,8 @@ namespace Zentevik.LanmeBex.DataSDK.Hic.DfHic {
             if( target_file == null) {
                 target_file = fn;
             }
-            string target_path = target_directory + @"\" + target_file;
-            string source_path = mHic.FullName + @"\" + fn;
+            string target_path = target_directory + Path.DirectorySeparatorChar + target_file.Replace('\\', Path.DirectorySeparatorChar);
+            string source_path = mHic.FullName + Path.DirectorySeparatorChar + fn.Replace('\\', Path.DirectorySeparatorChar);
             try {
                 // Overwrites an existing target. A failure is logged and returns false.
                 File.Copy( source_path, target_path, true);

@@ -62,7 +62,7 @@ namespace Zentevik.LanmeBex.DataSDK.Hic.DfHic {
                 if( m_tgt_fn.StartsWith(".\\")) {
                     m_tgt_fn = m_tgt_fn.Substring(2);
                 }
-                string tgt_fn = mHic.FullName + @"\" + m_tgt_fn;
+                string tgt_fn = mHic.FullName + Path.DirectorySeparatorChar + m_tgt_fn.Replace('\\', Path.DirectorySeparatorChar);
                 FileInfo fi = new FileInfo(src_fn);
                 // A missing source throws FileNotFoundException, and members copied before it stay
                 // in the hic.
@@ -112,7 +112,7 @@ namespace Zentevik.LanmeBex.DataSDK.Hic.DfHic {
             if( np.StartsWith(".\\")) {
                 np = np.Substring(2);
             }
-            string fullpath = Path.Combine( mHic.FullName, np);
+            string fullpath = Path.Combine( mHic.FullName, np.Replace('\\', Path.DirectorySeparatorChar).TrimStart(Path.DirectorySeparatorChar));
             FileInfo fi = new FileInfo(fullpath);
             // An existing member throws. FileMode.CreateNew also fails if the file appears after
             // this check.

@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A rhythm analysis event.
+	/// </summary>
+	public interface IAnalysisEvent : IMonitorEvent, IVitalReadings
+	{
+	}
+}

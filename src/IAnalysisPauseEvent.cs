@@ -1,0 +1,10 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A pause of the rhythm analysis.
+	/// </summary>
+	public interface IAnalysisPauseEvent : IAnalysisEvent
+	{
+		AnalysisPauseType TypeOfPause { get; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A cerebral perfusion pressure reading.
+	/// </summary>
+	public interface ICpp : IVital
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A CPR event.
+	/// </summary>
+	public interface ICprEvent : IMonitorEvent
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A data card event.
+	/// </summary>
+	public interface IDataCardEvent : IMonitorEvent
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A heart rate reading.
+	/// </summary>
+	public interface IHeartRate : IVital
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A heart rate reading recorded as an event.
+	/// </summary>
+	public interface IHeartRateEvent : IVitalEvent, IHeartRate
+	{
+	}
+}

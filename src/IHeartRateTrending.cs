@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A heart rate trend sample.
+	/// </summary>
+	public interface IHeartRateTrending : IVitalTrending
+	{
+	}
+}

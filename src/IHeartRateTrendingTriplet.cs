@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A heart rate trend sample with its mean, minimum and maximum.
+	/// </summary>
+	public interface IHeartRateTrendingTriplet : IVitalTrendingTriplet
+	{
+	}
+}

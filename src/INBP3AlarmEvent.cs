@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A non-invasive blood pressure alarm.
+	/// </summary>
+	public interface INBP3AlarmEvent : IBP3AlarmEvent
+	{
+	}
+}

@@ -1,0 +1,11 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A pacer output alarm.
+	/// </summary>
+	public interface IPacerOutputAlarmEvent : IPacerAlarmEvent
+	{
+		decimal Output { get; }
+		decimal Current { get; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A device-specific event.
+	/// </summary>
+	public interface IProprietaryEvent : IMonitorEvent
+	{
+	}
+}

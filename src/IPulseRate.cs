@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A pulse rate reading.
+	/// </summary>
+	public interface IPulseRate : IVital
+	{
+	}
+}

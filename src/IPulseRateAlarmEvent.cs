@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A pulse rate alarm.
+	/// </summary>
+	public interface IPulseRateAlarmEvent : IVitalAlarmEvent
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A respiratory rate trend sample.
+	/// </summary>
+	public interface IRespiratoryRateTrending : IVitalTrending
+	{
+	}
+}

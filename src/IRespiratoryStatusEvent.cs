@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A status change of the respiration measurement.
+	/// </summary>
+	public interface IRespiratoryStatusEvent : IMonitorEvent
+	{
+	}
+}

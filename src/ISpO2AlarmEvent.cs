@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A SpO2 alarm.
+	/// </summary>
+	public interface ISpO2AlarmEvent : IVitalAlarmEvent
+	{
+	}
+}

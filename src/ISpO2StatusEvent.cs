@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A status change of the SpO2 measurement.
+	/// </summary>
+	public interface ISpO2StatusEvent : IMonitorEvent
+	{
+	}
+}

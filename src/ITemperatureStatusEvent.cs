@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A status change of the temperature measurement.
+	/// </summary>
+	public interface ITemperatureStatusEvent : IMonitorEvent
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zentevik.LanmeBex.DataSDK
+{
+	/// <summary>
+	/// A temperature trend sample.
+	/// </summary>
+	public interface ITemperatureTrending : IVitalTrending
+	{
+	}
+}
