@@ -507,9 +507,13 @@ namespace Zentevik.LanmeBex.DataSDK
         activeAlarmsAudioOff = 465,
         unrecognizedSerialDevice = 466,
         syncButtonFailure = 467,
+        errorInvalidSecurityKey = 468,
+        systemMessageCheckingECG = 469,
+        systemMessagePauseTimerExpired = 470,
+        systemMessageUndiagnostic = 471,
         psmStart = 93,
         /// <summary>
-        /// autoDisarm closes the list at 403, though the highest code in use is 467.
+        /// autoDisarm closes the list at 403, though the highest code in use is 471.
         /// </summary>
         autoDisarm = 403
     }

@@ -145,7 +145,7 @@ namespace Zentevik.LanmeBex.DataSDK.FR2
 		/// the adjusted power-on time.
 		/// </summary>
 		public FR2ContinuedUseEvent ( byte[] ev_data, DateTime epoch, int ecg_sector_adjustment, int audio_sector_adjustment )
-			: base ( MonitorEventType.repeatShockEvent, ev_data, 6, 10, 22, 24 )
+			: base ( MonitorEventType.powerCycleRestart, ev_data, 6, 10, 22, 24 )
 		{
 			AdjustSectors ( ecg_sector_adjustment, audio_sector_adjustment );
 

@@ -636,16 +636,16 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 					break;
 
 				case HS1EventTypes.EVENT_ANALYSIS_PAUSE_ENDED:
-					hev = new AnalysisEvent(MonitorEventType.systemMessagePauseEnded);
+					hev = new AnalysisEvent(MonitorEventType.endPause);
 					break;
 
 				case HS1EventTypes.EVENT_ANALYSIS_REVERT_TO_STANDARD_PAUSE:
-					hev = new AnalysisEvent(MonitorEventType.systemMessageRevertedToStandardPause);
+					hev = new AnalysisEvent(MonitorEventType.revertStandardPause);
 					hev.IsInternalEvent = true;
 					break;
 
 				case HS1EventTypes.EVENT_ANALYSIS_CHANGE_STATE:
-					hev = new AnalysisEvent(MonitorEventType.analysisStateChange);
+					hev = new AnalysisEvent(MonitorEventType.analysisChangeState);
 					hev.IsInternalEvent = true;
 					break;
 
@@ -679,7 +679,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 					break;
 
 				case HS1EventTypes.EVENT_ANALYSIS_SHOCK_ADVISED_REVERSAL:
-					hev = new AnalysisResultEvent(MonitorEventType.systemMessageShockAdvisedReversed);
+					hev = new AnalysisResultEvent(MonitorEventType.shockAdvisedReversal);
 					break;
 
 				case HS1EventTypes.EVENT_ANALYSIS_SHOCK_BUTTON_NOT_PRESSED:

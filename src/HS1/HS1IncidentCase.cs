@@ -68,10 +68,10 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 
 			// With no epoch loaded yet, reading Events triggers loadEvents, which sets the epoch
 			// from the decoded events.
-			if (mEpochType == TimestampType.NotLoaded)
+			if (mEpochType == TimestampType.None)
 			{
 				MonitorEventCollection eventsrecords = Events;
-			} // if (mEpochType == TimestampType.NotLoaded)
+			} // if (mEpochType == TimestampType.None)
 		}
 
 		/// <summary>
@@ -104,7 +104,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 
 						// The epoch taken from the events is only used when nothing was loaded
 						// before, and only if it is a valid time.
-						if (mEpochType == TimestampType.NotLoaded)
+						if (mEpochType == TimestampType.None)
 						{
 							DateTime epoch = event_decoder.Epoch;
 							if (!IncidentCase.TimeIsInvalid(epoch))

@@ -12,7 +12,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 		/// <summary>
 		/// The error code is stored, but this class does not serialize it.
 		/// </summary>
-		public HS1ShockFailedEvent(UInt16 error_code) : base(MonitorEventType.shockFailed)
+		public HS1ShockFailedEvent(UInt16 error_code) : base(MonitorEventType.shockFail)
 		{
 			mErrorCode = error_code;
 		}

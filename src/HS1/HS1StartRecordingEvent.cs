@@ -13,7 +13,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 		/// The recording segment is always ECG data at a fixed 128 samples per second.
 		/// </summary>
 		public HS1StartRecordingEvent(uint count, uint use_count)
-			: base(MonitorEventType.startRecording, SegmentDataType.ECGData, 128/*sampling_frequency*/, 0)
+			: base(MonitorEventType.ecgStart, SegmentDataType.ECGData, 128/*sampling_frequency*/, 0)
 		{
 			mUseCount = (int)use_count;
 			mCount = (int)count;

@@ -48,7 +48,7 @@ namespace Zentevik.LanmeBex.DataSDK.Wfdb
 
 			DateTime? epoch = null;
 			// Epoch is used only when the case's timestamp type is known.
-			if (incident_case.TypeOfTimeStamp != TimestampType.Unknown)
+			if (incident_case.TypeOfTimeStamp != TimestampType.None)
 			{
 				epoch = incident_case.Epoch;
 			}

@@ -97,7 +97,7 @@ namespace Zentevik.LanmeBex.DataSDK.XL
                     switch (data_type)
                     {
                         case 0:
-                            ev = new StartOfSegmentEvent(MonitorEventType.startOfEcgData,
+                            ev = new StartOfSegmentEvent(MonitorEventType.ecgStart,
                                                          SegmentDataType.ECGData,
                                                          data_subtype,
                                                          byte_count);
@@ -113,7 +113,7 @@ namespace Zentevik.LanmeBex.DataSDK.XL
                             ev.IsInternalEvent = true;
                             break;
                         case 2:
-                            ev = new StartOfSegmentEvent(MonitorEventType.startOfAudio,
+                            ev = new StartOfSegmentEvent(MonitorEventType.startofAudio,
                                                          SegmentDataType.AudioData,
                                                          data_subtype,
                                                          byte_count);
@@ -209,11 +209,11 @@ namespace Zentevik.LanmeBex.DataSDK.XL
                     {
                         // Alarm events set their own type here, and the shared code at the end of
                         // the method sets the event data again.
-                        ev.SetEventData(mEpoch, evb.ElapsedTime, evb.GetData(), MonitorEventType.highHrAlarmOn);
+                        ev.SetEventData(mEpoch, evb.ElapsedTime, evb.GetData(), MonitorEventType.alarmHRHi);
                     }
                     else
                     {
-                        ev.SetEventData(mEpoch, evb.ElapsedTime, evb.GetData(), MonitorEventType.lowHrAlarmOn);
+                        ev.SetEventData(mEpoch, evb.ElapsedTime, evb.GetData(), MonitorEventType.alarmHRLo);
                     }
                     break;
 
