@@ -1,9 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using Zentevik.LanmeBex.DataSDK.FR2;
 using Zentevik.LanmeBex.DataSDK.Hic;
+using Zentevik.LanmeBex.DataSDK.HS1;
 using Zentevik.LanmeBex.DataSDK.Impl;
 using Zentevik.LanmeBex.DataSDK.MRx;
+using Zentevik.LanmeBex.DataSDK.XL;
 
 namespace Zentevik.LanmeBex.DataSDK
 {
@@ -18,7 +21,8 @@ namespace Zentevik.LanmeBex.DataSDK
 		{
 			MRxTgzCaseLoader = new MRxTgzEnabler();
 			MRxTsvCaseLoader = new MRxTsvEnabler();
-			ICaseLoader[] loaders = { new MRxEnabler(), MRxTgzCaseLoader, MRxTsvCaseLoader };
+			HS1CaseLoader = new HS1Enabler();
+			ICaseLoader[] loaders = { new MRxEnabler(), MRxTgzCaseLoader, MRxTsvCaseLoader, HS1CaseLoader, new FR2Enabler(), new XLEnabler() };
 			// OrderBy is stable: loaders of the same priority keep the order above.
 			CaseLoaders = loaders.OrderBy(loader => loader.Priority).ToArray();
 		}
@@ -31,6 +35,9 @@ namespace Zentevik.LanmeBex.DataSDK
 
 		/// <summary>The loader of MRx .tsv periodic vitals transfer files.</summary>
 		internal static ICaseLoader MRxTsvCaseLoader { get; private set; }
+
+		/// <summary>The loader of HS1-family patient uses.</summary>
+		internal static ICaseLoader HS1CaseLoader { get; private set; }
 
 		/// <summary>
 		/// Writes the case's start time into the ancillary.xml member of the hic being written;

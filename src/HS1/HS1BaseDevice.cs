@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
@@ -788,7 +789,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
                             break;
                         case ObexOpCode.Put_F:
                             // just get the first header
-                            foreach (Header h in pkt.Headers.Select(HeaderSelector.Selector((byte)HeaderId.EndOfBody)))
+                            foreach (Header h in pkt.Headers.Select(HeaderSelector.Selector(EndOfBodyHeader.HEADER_ID)))
                             {
                                 reply_data = ((EndOfBodyHeader)h).Value;
                                 break;

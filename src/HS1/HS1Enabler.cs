@@ -80,7 +80,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 
 						// The archive is named from case_id in the store folder, so an existing
 						// archive for the same case raises AlreadyExistException.
-						data_store_file = data_store + "\\" + case_id + LocalFileDataStore.FILE_EXT;
+						data_store_file = Path.Combine(data_store, case_id + LocalFileDataStore.FILE_EXT);
 						using (IHicWriter hic_writer = HicUtility.GetWriter(data_store_file))
 						{
 							hic_writer.Create(map);

@@ -167,9 +167,9 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 
 			try
 			{
-				// Case path is the store path, a backslash, the case id and the store's file
+				// Case path is the store folder joined with the case id and the store's file
 				// extension.
-				fname = data_store.Path + @"\" + case_id + LocalFileDataStore.FILE_EXT;
+				fname = Path.Combine(data_store.Path, case_id + LocalFileDataStore.FILE_EXT);
 				// Disposing the writer finishes the case archive; any missing file is skipped by
 				// AddFile.
 				using (IHicWriter hic = HicUtility.GetWriter(fname))

@@ -341,6 +341,10 @@ EVENT_BIT_LID_OPEN_ABORT= 924,  // mT
 		/// </summary>
 		CDR_EVENT_ILLEGAL_HIGH = 255,
 
+		/// <summary>Record types of the device information and configuration records, above the event byte range.</summary>
+		SystemInfoRecord = 256,
+		SystemConfigurationData = 257,
+
 	}
 
 	internal enum CprPromptType : short {

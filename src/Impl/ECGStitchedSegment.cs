@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Zentevik.LanmeBex.DataSDK.ErXml;
 using Zentevik.LanmeBex.DataSDK.Common;
+using Zentevik.LanmeBex.DataSDK.ECGRendering;
 using System.IO;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl

@@ -189,7 +189,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
                if( mStore != null )
                   {
                   // The file name is built as <case_id>.hic directly under the store directory.
-                  string file = Path.Combine(mStore.FullName, filename);
+                  string file = System.IO.Path.Combine(mStore.FullName, filename);
                   HicUtility.Delete(file);
                   // Clears the cache so the next read reloads the cases from disk.
                   this.Refresh();

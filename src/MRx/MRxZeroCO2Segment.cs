@@ -10,6 +10,7 @@ using Zentevik.LanmeBex.DataSDK;
 using Zentevik.LanmeBex.DataSDK.Impl;
 
 using Zentevik.LanmeBex.DataSDK.Common;
+using Zentevik.LanmeBex.DataSDK.ECGRendering;
 using Zentevik.LanmeBex.DataSDK.Hic;
 
 namespace Zentevik.LanmeBex.DataSDK.MRx

@@ -80,7 +80,7 @@ namespace Zentevik.LanmeBex.DataSDK.SCPLite
                         hic_map.Add(section_path, fn);
                      else
                      {
-                        Exception e = new UncongenialException("scplite", String.Format("external file [{0}] for member [(1)} does not exist", section_path, fn));
+                        Exception e = new UncongenialException("scplite", String.Format("external file [{0}] for member [{1}] does not exist", section_path, fn));
 
                         throw e;
                      }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using Zentevik.LanmeBex.DataSDK.Common;
 
 namespace Zentevik.LanmeBex.DataSDK.SCPLite

@@ -100,7 +100,7 @@ namespace Zentevik.LanmeBex.DataSDK.Wfdb
                     // The span ends at the first point where any lead's data state changes.
                     // Example: one lead has data until 5000 and another starts at 3000, so the
                     // span ends at 3000.
-                    int tim_seg_end = Math.Min(tim_end_data, tim_end_empty);
+                    int tim_seg_end = Math.Min(Math.Min(tim_end_data, tim_end_empty), mInterval.EndMsec);
 
                     TimeRange interval = new TimeRange(t, tim_seg_end);
 

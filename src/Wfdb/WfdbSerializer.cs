@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Zentevik.LanmeBex.DataSDK.ErXml;
 using Zentevik.LanmeBex.DataSDK.Common;
+using Zentevik.LanmeBex.DataSDK.ECGRendering;
 
 namespace Zentevik.LanmeBex.DataSDK.Wfdb
 {

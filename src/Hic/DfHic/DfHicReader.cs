@@ -34,7 +34,7 @@ namespace Zentevik.LanmeBex.DataSDK.Hic.DfHic {
         private void LoadMemberInfos(DirectoryInfo d, string p) {
             FileInfo[] fis = d.GetFiles();
             foreach( FileInfo fi in fis) {
-                mHicMembers.Add( new HicMember( p + fi.Name, (Int32) fi.Length));
+                mHicMembers.Add( new HicMember( p.Length == 0 ? fi.Name : p + @"\" + fi.Name, (Int32) fi.Length));
             }
             DirectoryInfo[] dds = d.GetDirectories();
             foreach(DirectoryInfo di in dds) {

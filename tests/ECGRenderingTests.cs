@@ -1,0 +1,336 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+using Zentevik.LanmeBex.DataSDK.ECGRendering;
+using Zentevik.LanmeBex.DataSDK.Impl;
+
+namespace Zentevik.LanmeBex.DataSDK.Tests
+{
+    /// <summary>
+    /// An MRx case written, imported and loaded once: lead II on channel 1 at 250 Hz, a square
+    /// wave of +1 mV then -1 mV every second, in two segments (0-8 s and 12-16 s), and two marks.
+    /// </summary>
+    public sealed class ECGCaseFixture : IDisposable
+    {
+        public const int SampleRate = 250;
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "ecgrender-" + Guid.NewGuid().ToString("N"));
+        public readonly IIncidentCase Case;
+
+        /// <summary>Sample value in mV at msec: +1 in the first half of each second, -1 in the second.</summary>
+        public static float MilliVoltsAt(int msec)
+        {
+            return msec % 1000 < 500 ? 1f : -1f;
+        }
+
+        public ECGCaseFixture()
+        {
+            string folder = Path.Combine(Path.Combine(Root, "cards"), "CASE1");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Index.xml"),
+                "<deviceData><documentInfo name=\"x\"/><deviceInfo><deviceName>LanmeBex MRx</deviceName><model/>" +
+                "<serialNumber>123</serialNumber><hardwareVersion/><softwareVersion/><language/></deviceInfo>" +
+                "<use id=\"CASE1\" realStartTime=\"2020-01-02T03:04:05\" referenceID=\"r\" institutionName=\"i\"/>" +
+                "<eventsDoc fileName=\"Events.xml\"/><waveFormsDoc fileName=\"ECGWaveList.xml\"/></deviceData>");
+            File.WriteAllText(Path.Combine(folder, "Events.xml"),
+                "<eventList><evt type=\"powerCycleOn\" msecs=\"0\"/>" +
+                "<evt type=\"mark\" msecs=\"3000\"><param type=\"eventName\" value=\"A\"/></evt>" +
+                "<evt type=\"mark\" msecs=\"14000\"><param type=\"eventName\" value=\"B\"/></evt></eventList>");
+            StringBuilder waves = new StringBuilder("<waveFormList><channel id=\"1\" systemFlag=\"false\"/>");
+            int[][] spans = { new[] { 0, 8000 }, new[] { 12000, 16000 } };
+            for (int i = 0; i < spans.Length; i++)
+            {
+                string file = "ecg" + i + ".dat";
+                waves.AppendFormat("<waveForm msecs=\"{0}\" type=\"leadII\" id=\"{1}\" channelID=\"1\" bitsPerSample=\"16\" " +
+                    "sampleRate=\"{2}\" bigEndianFlag=\"true\"><scale lsbValue=\"0.005\" scaleUnits=\"mV\" scaleMax=\"2\" " +
+                    "scaleMin=\"-2\"/><externalFile fileName=\"{3}\"/></waveForm>", spans[i][0], i + 1, SampleRate, file);
+                using (FileStream s = File.Create(Path.Combine(folder, file)))
+                {
+                    for (int msec = spans[i][0]; msec < spans[i][1]; msec += 1000 / SampleRate)
+                    {
+                        short v = (short) (MilliVoltsAt(msec) / 0.005f);
+                        s.WriteByte((byte) (v >> 8));
+                        s.WriteByte((byte) v);
+                    }
+                }
+            }
+            File.WriteAllText(Path.Combine(folder, "ECGWaveList.xml"), waves + "</waveFormList>");
+
+            IDataStore store = new LocalFileDataStore(Path.Combine(Root, "store"));
+            foreach (ICaseCandidate candidate in Api.FindCaseCandidates(Path.Combine(Root, "cards"), 1))
+            {
+                Assert.True(candidate.Load(store));
+            }
+            store.Refresh();
+            Case = store.GetCase("CASE1");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Root, true);
+        }
+    }
+
+    /// <summary>
+    /// ECG strips shown in a view control (needs an X display, e.g. xvfb-run) and printed as pages.
+    /// </summary>
+    public class ECGRenderingTests : IClassFixture<ECGCaseFixture>
+    {
+        /// <summary>A layout mode that splices the segments of a channel.</summary>
+        class SpliceSegments : ECGLayoutMode
+        {
+            public SpliceSegments(int strip_length) : base(true, strip_length) { }
+        }
+
+        // Layout of the default mode and of the case's hints: 40 msec/mm, 40 mm high, baseline 20 mm down.
+        const float StripX_mm = 5 + 15, StripY_mm = 5, StripStep_mm = 40 + 5 + 3, Baseline_mm = 20, Msec_per_mm = 40;
+        const float Margins_mm = 15 + 5 + 5;
+
+        readonly ECGCaseFixture mFixture;
+
+        public ECGRenderingTests(ECGCaseFixture fixture)
+        {
+            mFixture = fixture;
+        }
+
+        static bool IsDark(Color c) { return c.R < 90 && c.G < 90 && c.B < 90; }
+
+        static bool IsBlue(Color c) { return c.B > 150 && c.R < 90 && c.G < 90; }
+
+        /// <summary>True when a pixel within tolerance of (x, y) passes the test.</summary>
+        static bool Near(Bitmap bmp, float x, float y, Func<Color, bool> test, int tolerance = 2)
+        {
+            for (int dx = -tolerance; dx <= tolerance; dx++)
+                for (int dy = -tolerance; dy <= tolerance; dy++)
+                {
+                    int px = (int) Math.Round(x) + dx, py = (int) Math.Round(y) + dy;
+                    if (px >= 0 && py >= 0 && px < bmp.Width && py < bmp.Height && test(bmp.GetPixel(px, py)))
+                        return true;
+                }
+            return false;
+        }
+
+        static bool Any(Bitmap bmp, RectangleF r, Func<Color, bool> test)
+        {
+            for (int x = (int) r.Left; x < r.Right; x++)
+                for (int y = (int) r.Top; y < r.Bottom; y++)
+                    if (test(bmp.GetPixel(x, y)))
+                        return true;
+            return false;
+        }
+
+        /// <summary>
+        /// Checks the trace at a quarter and three quarters of each second from msec_from to
+        /// msec_to, for a strip of msec_start whose grid starts at (x_mm, y_mm).
+        /// </summary>
+        static void AssertTrace(Bitmap bmp, float px_per_mm, float x_mm, float y_mm, int msec_start, int msec_from, int msec_to)
+        {
+            for (int msec = msec_from + 250; msec < msec_to; msec += 500)
+            {
+                float x = (x_mm + (msec - msec_start) / Msec_per_mm) * px_per_mm;
+                float y = (y_mm + Baseline_mm - ECGCaseFixture.MilliVoltsAt(msec) * 10) * px_per_mm;
+                float y_other = (y_mm + Baseline_mm + ECGCaseFixture.MilliVoltsAt(msec) * 10) * px_per_mm;
+                Assert.True(Near(bmp, x, y, IsDark), "trace at " + msec + " msec");
+                Assert.False(Near(bmp, x, y_other, IsDark), "no trace opposite at " + msec + " msec");
+            }
+        }
+
+        /// <summary>Shows the case in a form, optionally set up further, and draws the view to a bitmap.</summary>
+        Bitmap Show(Size client_size, Action<ECGViewControl> setup, out ECGViewControl view, out float px_per_mm, out Form form)
+        {
+            form = new Form { ClientSize = client_size };
+            view = ECGRenderer.Display(form, mFixture.Case.ECGDataSegments, mFixture.Case.Events);
+            if (setup != null)
+                setup(view);
+            form.Show();
+            Application.DoEvents();
+            using (Graphics g = view.CreateGraphics())
+                px_per_mm = g.DpiX / 25.4f;
+            Bitmap bmp = new Bitmap(view.Width, view.Height);
+            view.DrawToBitmap(bmp, new Rectangle(Point.Empty, view.Size));
+            return bmp;
+        }
+
+        static SizeF ScrollSize_mm(ECGViewControl view, float px_per_mm)
+        {
+            return new SizeF(view.AutoScrollMinSize.Width / px_per_mm, view.AutoScrollMinSize.Height / px_per_mm);
+        }
+
+        [Fact]
+        public void Display_PaintsStripsLabelsAndEventMarks()
+        {
+            ECGViewControl view;
+            float px;
+            Form form;
+            using (Bitmap bmp = Show(new Size(1000, 700), null, out view, out px, out form))
+            using (form)
+            {
+                // Wide enough for one strip per segment: 0-8 s (200 mm) and 12-16 s below it.
+                AssertTrace(bmp, px, StripX_mm, StripY_mm, 0, 0, 8000);
+                AssertTrace(bmp, px, StripX_mm, StripY_mm + StripStep_mm, 12000, 12000, 16000);
+                // Lead label left of the first baseline; the mark at 3 s across the first grid.
+                Assert.True(Any(bmp, new RectangleF(5 * px, 21 * px, 14 * px, 8 * px), IsDark));
+                float mark_x = (StripX_mm + 3000 / Msec_per_mm) * px;
+                Assert.True(Near(bmp, mark_x, (StripY_mm + 2) * px, IsBlue));
+                Assert.True(Near(bmp, (StripX_mm + 2000 / Msec_per_mm) * px, (StripY_mm + StripStep_mm + 2) * px, IsBlue));
+                // The scroll area covers both strips: widest strip plus label and margins, by the two strip steps.
+                SizeF size = ScrollSize_mm(view, px);
+                Assert.Equal(200 + Margins_mm, size.Width, 0);
+                Assert.Equal(StripY_mm + 2 * StripStep_mm, size.Height, 0);
+            }
+        }
+
+        [Fact]
+        public void Print_PaginatesStripsWithHeaderAndNumberedFooter()
+        {
+            using (ECGPrintDocument doc = new ECGPrintDocument())
+            {
+                doc.DataSegments = mFixture.Case.ECGDataSegments;
+                doc.MonitorEvents = mFixture.Case.Events;
+                TimeRangeCollection ranges = new TimeRangeCollection();
+                ranges.Add(new TimeRange(1000, 7000));
+                doc.TimeRanges = ranges;
+                doc.Header = new HeaderFooter("ECG", null, null);
+                doc.Footer = new HeaderFooterPageNumberOnCenter();
+
+                List<Bitmap> pages = PrintPages(doc, new Rectangle(50, 50, 750, 1000));
+                Assert.Single(pages);
+                Assert.Equal(1, doc.CurrentPageNumber);
+                const float px = 100 / 25.4f, left = 12.7f, top = 12.7f, bottom = 12.7f + 254;
+                // The strip sits below the 7 mm header band; the range is one 150 mm strip from 1 s.
+                AssertTrace(pages[0], px, left + StripX_mm, top + 7 + StripY_mm, 1000, 1000, 7000);
+                Assert.True(Any(pages[0], new RectangleF(left * px, top * px, 20 * px, 7 * px), IsDark));
+                Assert.True(Any(pages[0], new RectangleF((left + 80) * px, (bottom - 7) * px, 35 * px, 7 * px), IsDark));
+                pages.ForEach(p => p.Dispose());
+            }
+        }
+
+        [Theory]
+        [InlineData(-1, 200, 2)]   // one strip per segment
+        [InlineData(100, 100, 3)]  // fixed 100 mm strips: 0-4 s, 4-8 s, 12-16 s
+        [InlineData(250, 200, 2)]  // fixed strips longer than the segments end with them
+        public void ViewLayout_StripSizesFollowTheLayoutMode(int strip_length, float widest_mm, int n_strips)
+        {
+            ECGViewControl view;
+            float px;
+            Form form;
+            using (Bitmap bmp = Show(new Size(600, 700), v => v.LayoutMode = new SeparateSegments(strip_length), out view, out px, out form))
+            using (form)
+            {
+                SizeF size = ScrollSize_mm(view, px);
+                Assert.Equal(widest_mm + Margins_mm, size.Width, 0);
+                Assert.Equal(StripY_mm + n_strips * StripStep_mm, size.Height, 0);
+            }
+        }
+
+        [Fact]
+        public void ViewLayout_StretchesStripsToTheWidthAndFollowsTimeRanges()
+        {
+            ECGViewControl view;
+            float px;
+            Form form;
+            using (Bitmap bmp = Show(new Size(600, 700), null, out view, out px, out form))
+            using (form)
+            {
+                // Stretch: the width less margins, label, 5 mm scroll bar reserve and 2 mm, in whole mm.
+                float strip_mm = (float) Math.Floor(view.DisplayRectangle.Width / px - Margins_mm - 5 - 2);
+                Assert.True(strip_mm < 200);
+                Assert.Equal(strip_mm + Margins_mm, ScrollSize_mm(view, px).Width, 0);
+                Assert.Equal(StripY_mm + 3 * StripStep_mm, ScrollSize_mm(view, px).Height, 0);
+                AssertTrace(bmp, px, StripX_mm, StripY_mm + StripStep_mm, (int) (strip_mm * Msec_per_mm), 8000 - 2000, 8000);
+
+                // One strip per range and channel, each as long as its range, in begin time order.
+                TimeRangeCollection ranges = new TimeRangeCollection();
+                ranges.Add(new TimeRange(13000, 15000));
+                ranges.Add(new TimeRange(1000, 4000));
+                view.TimeRanges = ranges;
+                Assert.Equal(3000 / Msec_per_mm + Margins_mm, ScrollSize_mm(view, px).Width, 0);
+                Assert.Equal(StripY_mm + 2 * StripStep_mm, ScrollSize_mm(view, px).Height, 0);
+                using (Bitmap ranged = new Bitmap(view.Width, view.Height))
+                {
+                    view.DrawToBitmap(ranged, new Rectangle(Point.Empty, view.Size));
+                    AssertTrace(ranged, px, StripX_mm, StripY_mm, 1000, 1000, 4000);
+                    AssertTrace(ranged, px, StripX_mm, StripY_mm + StripStep_mm, 13000, 13000, 15000);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A page 103 mm high below the top margin holds two strips (48 mm apart, each needing 50 mm
+        /// with its label and the bottom margin); with 100 mm strips the case takes 3 strips, so 2 pages.
+        /// </summary>
+        [Theory]
+        [InlineData(false, 2)]
+        [InlineData(true, 2)]   // spliced: 0-4 s, 4-8 s | 8-12 s (the gap), 12-16 s
+        public void PageRenderer_BreaksThePageWhenStripsDoNotFit(bool splice, int n_pages)
+        {
+            using (ECGPageRenderer renderer = new ECGPageRenderer())
+            {
+                renderer.DataSegments = mFixture.Case.ECGDataSegments;
+                renderer.LayoutMode = splice ? (ECGLayoutMode) new SpliceSegments(-1) : new SeparateSegments(-1);
+                Assert.True(renderer.ResetToFirstPage());
+                const float px = 100 / 25.4f;
+                RectangleF bound = new RectangleF(10, 10, 100 + Margins_mm, 103);
+                List<bool> more_pages = new List<bool>();
+                bool more = true;
+                while (more && more_pages.Count < 5)
+                {
+                    using (Bitmap bmp = new Bitmap(600, 600))
+                    {
+                        bmp.SetResolution(100, 100);
+                        using (Graphics g = Graphics.FromImage(bmp))
+                        {
+                            g.Clear(Color.White);
+                            Assert.True(renderer.RenderNextPage(g, bound, out more));
+                        }
+                        more_pages.Add(more);
+                        // Strips after the first start 1 msec past the end of the one before.
+                        float x = 10 + StripX_mm, y = 10 + StripY_mm;
+                        if (more_pages.Count == 1)
+                            AssertTrace(bmp, px, x, y, 0, 0, 3000);
+                        else if (!splice)
+                            AssertTrace(bmp, px, x, y, 12000, 12000, 15000);
+                        else
+                            AssertTrace(bmp, px, x, y + StripStep_mm, 12002, 13000, 15000);
+                    }
+                }
+                Assert.Equal(n_pages, more_pages.Count);
+                Assert.Equal(n_pages, renderer.CurrentPageNumber);
+            }
+        }
+
+        /// <summary>
+        /// Drives the print loop of the document on 100 dpi page bitmaps, as PrintDocument.Print
+        /// does for a valid printer; there is none here, so OnBeginPrint would cancel.
+        /// </summary>
+        static List<Bitmap> PrintPages(ECGPrintDocument doc, Rectangle margin_bounds)
+        {
+            ECGPageRenderer renderer = (ECGPageRenderer) typeof(ECGPrintDocument)
+                .GetField("mPageRenderer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(doc);
+            Assert.True(renderer.ResetToFirstPage());
+            MethodInfo on_print_page = typeof(ECGPrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
+            List<Bitmap> pages = new List<Bitmap>();
+            bool more = true;
+            while (more && pages.Count < 10)
+            {
+                Bitmap bmp = new Bitmap(850, 1100);
+                bmp.SetResolution(100, 100);
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    PrintPageEventArgs e = new PrintPageEventArgs(g, margin_bounds, new Rectangle(0, 0, 850, 1100), new PageSettings());
+                    on_print_page.Invoke(doc, new object[] { e });
+                    Assert.False(e.Cancel);
+                    more = e.HasMorePages;
+                }
+                pages.Add(bmp); bmp.Save("/tmp/h/render/page" + pages.Count + ".png");
+            }
+            return pages;
+        }
+    }
+}
