@@ -91,7 +91,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         const float StripX_mm = 5 + 15, StripY_mm = 5, StripStep_mm = 40 + 5 + 3, Baseline_mm = 20, Msec_per_mm = 40;
         const float Margins_mm = 15 + 5 + 5;
 
-        readonly ECGCaseFixture mFixture;
+        readonly ECGCaseFixture mFixture; static int sN;
 
         public ECGRenderingTests(ECGCaseFixture fixture)
         {
@@ -153,6 +153,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
                 px_per_mm = g.DpiX / 25.4f;
             Bitmap bmp = new Bitmap(view.Width, view.Height);
             view.DrawToBitmap(bmp, new Rectangle(Point.Empty, view.Size));
+            bmp.Save("/tmp/h/render/view" + (sN++) + ".png");
             return bmp;
         }
 

@@ -26,7 +26,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         /// <summary>Power on at 100 s, recording (use 7), adult cartridge, shock, retrieve at 110 s, power off.</summary>
         static byte[] UseD23(string file_id, string device_id, uint use_id)
         {
-            return Events(file_id, device_id, "SN1", use_id, PowerOn(100), StartRecording(100, 0, 0, use_id),
+            return Events(file_id, device_id, "SN1", use_id, PowerOn(100), StartRecording(100, 0, 200, use_id),
                 Cartridge(101, CartridgeType.CARTRIDGE_ADULT), Shock(105, 7700, 5000), Retrieve(110, RetrieveTime), PowerOff(200));
         }
 
@@ -117,10 +117,11 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             Assert.IsType<HS1IncidentCase>(ic);
             Assert.Equal("HS1", ic.DeviceInfo.DeviceName);
             Assert.Equal(new[] { MonitorEventType.powerCycleOn, MonitorEventType.ecgStart, MonitorEventType.cartridgeInstalled,
-                MonitorEventType.shockDelivered, MonitorEventType.proprietary, MonitorEventType.powerCycleOff },
-                ic.Events.Select(e => e.TypeOfEvent));
-            Assert.Equal(new[] { 0, 0, 1000, 5000, 10000, 100000 }, ic.Events.Select(e => e.Milliseconds));
+                MonitorEventType.shockDelivered, MonitorEventType.powerCycleOff }, ic.Events.Select(e => e.TypeOfEvent).ToArray());
+            Assert.Equal(new[] { 0, 200, 1000, 5000, 100000 }, ic.Events.Select(e => e.Milliseconds).ToArray());
             Assert.False(((ICartridgeInstallEvent)ic.Events[2]).IsPediatric);
+            // The retrieve is kept as an internal device-specific event.
+            Assert.Single(((IncidentCase)ic).EventsIncludingInternal, e => e is IProprietaryEvent && e.Milliseconds == 10000);
             Assert.Equal(RetrieveTime.AddSeconds(-10), ic.Epoch);
 
             IECGDataSegment ecg = ic.ECGDataSegments.Single();

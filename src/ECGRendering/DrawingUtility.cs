@@ -73,5 +73,30 @@ namespace Zentevik.LanmeBex.DataSDK.ECGRendering
             Xform(xformer, ref size);
             rect = new RectangleF(location, size);
         }
+
+        /// <summary>
+        /// Draws text at a location in page units by translating to it, as libgdiplus ignores the
+        /// page unit for the location given to DrawString.
+        /// </summary>
+        public static void DrawString(Graphics gc, string text, Font font, Brush brush, PointF location)
+        {
+            GraphicsState gc_state = gc.Save();
+            gc.TranslateTransform(location.X, location.Y);
+            gc.DrawString(text, font, brush, 0f, 0f);
+            gc.Restore(gc_state);
+        }
+
+        /// <summary>
+        /// Size of text in mm, measured in pixels as libgdiplus measures in pixels whatever the page unit.
+        /// </summary>
+        public static SizeF MeasureStringMM(Graphics gc, string text, Font font)
+        {
+            GraphicsState gc_state = gc.Save();
+            gc.ResetTransform();
+            gc.PageUnit = GraphicsUnit.Pixel;
+            SizeF size = gc.MeasureString(text, font);
+            gc.Restore(gc_state);
+            return new SizeF(size.Width * mm_per_inch / gc.DpiX, size.Height * mm_per_inch / gc.DpiY);
+        }
     }
 }

@@ -450,28 +450,28 @@ namespace Zentevik.LanmeBex.DataSDK.ECGRendering
                     string left_string = line.LeftField(mCurrentPageNumber);
                     if (left_string != null)
                     {
-                        gc.DrawString(left_string, HeaderFooterFont, brush, 
+                        DrawingUtility.DrawString(gc, left_string, HeaderFooterFont, brush, 
                             new PointF(rect.X, rect.Y));
                     }
 
                     string center_string = line.CenterField(mCurrentPageNumber);
                     if (center_string != null)
                     {
-                        SizeF sz = gc.MeasureString(center_string, HeaderFooterFont);
+                        SizeF sz = DrawingUtility.MeasureStringMM(gc, center_string, HeaderFooterFont);
                         // The centre text is shifted left by half its measured width; a 40 mm
                         // string in a 180 mm band starting at 10 begins at 10 + 90 - 20 = 80.
                         float x = rect.X + rect.Width / 2;
                         x -= sz.Width / 2;
-                        gc.DrawString(center_string, HeaderFooterFont, brush, new PointF(x, rect.Y));
+                        DrawingUtility.DrawString(gc, center_string, HeaderFooterFont, brush, new PointF(x, rect.Y));
                     }
 
                     string right_string = line.RightField(mCurrentPageNumber);
                     if (right_string != null)
                     {
-                        SizeF sz = gc.MeasureString(right_string, HeaderFooterFont);
+                        SizeF sz = DrawingUtility.MeasureStringMM(gc, right_string, HeaderFooterFont);
                         // Right text ends flush with the band's right edge.
                         float x = rect.X + rect.Width - sz.Width;
-                        gc.DrawString(right_string, HeaderFooterFont, brush, new PointF(x, rect.Y));
+                        DrawingUtility.DrawString(gc, right_string, HeaderFooterFont, brush, new PointF(x, rect.Y));
                     }
                 }
             }

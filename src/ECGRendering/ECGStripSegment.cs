@@ -244,12 +244,12 @@ namespace Zentevik.LanmeBex.DataSDK.ECGRendering
                 lead_label = "Ch " + mChannel;
             }
             float baseline = grid_rect.Top + mHints.Ymax_mm;
-            SizeF label_size = gc.MeasureString(lead_label, mLabelFont);
-            gc.DrawString(lead_label, mLabelFont, Brushes.Black,
-                grid_rect.Left - layout.LeftLabelWidth_mm + 1f, baseline - label_size.Height / 2);
+            SizeF label_size = DrawingUtility.MeasureStringMM(gc, lead_label, mLabelFont);
+            DrawingUtility.DrawString(gc, lead_label, mLabelFont, Brushes.Black,
+                new PointF(grid_rect.Left - layout.LeftLabelWidth_mm + 1f, baseline - label_size.Height / 2));
 
             string time_label = mEpoch.AddMilliseconds(mStartMsec).ToString("HH:mm:ss");
-            gc.DrawString(time_label, mLabelFont, Brushes.Black, grid_rect.Left, grid_rect.Bottom);
+            DrawingUtility.DrawString(gc, time_label, mLabelFont, Brushes.Black, new PointF(grid_rect.Left, grid_rect.Bottom));
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace Zentevik.LanmeBex.DataSDK.ECGRendering
                     {
                         caption = ev.TypeOfEvent.ToString();
                     }
-                    gc.DrawString(caption, mLabelFont, brush, x, grid_rect.Bottom);
+                    DrawingUtility.DrawString(gc, caption, mLabelFont, brush, new PointF(x, grid_rect.Bottom));
                 }
             }
         }

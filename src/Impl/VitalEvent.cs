@@ -3,7 +3,7 @@ using Zentevik.LanmeBex.DataSDK.ErXml;
 
 namespace Zentevik.LanmeBex.DataSDK.Impl
 {
-    class VitalEvent: Vital, IVitalEvent
+    class VitalEvent: Vital, IVitalEvent, IMonitorEvent_Internal
     {
         protected string mCaption;
         /// <summary>
