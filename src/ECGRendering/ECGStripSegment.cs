@@ -6,7 +6,7 @@ namespace Zentevik.LanmeBex.DataSDK.ECGRendering
 {
     /// <summary>
     /// One ECG strip: the samples of one channel over a span of time drawn on an ECG grid, with
-    /// the lead label on its left and the start time and event marks under it. Everything is
+    /// the lead label on its left, the start time under it and the event marks across it. Everything is
     /// placed in millimetres; LocationMM is the top left corner of the grid.
     /// </summary>
     internal class ECGStripSegment : Disposable
@@ -253,7 +253,7 @@ namespace Zentevik.LanmeBex.DataSDK.ECGRendering
         }
 
         /// <summary>
-        /// A vertical line across the grid at the time of each event within the span, captioned under the grid.
+        /// A vertical line across the grid at the time of each event within the span, captioned at its top.
         /// </summary>
         private void DrawEventMarks(Graphics gc, RectangleF grid_rect, MonitorEventCollection events)
         {
@@ -279,7 +279,7 @@ namespace Zentevik.LanmeBex.DataSDK.ECGRendering
                     {
                         caption = ev.TypeOfEvent.ToString();
                     }
-                    DrawingUtility.DrawString(gc, caption, mLabelFont, brush, new PointF(x, grid_rect.Bottom));
+                    DrawingUtility.DrawString(gc, caption, mLabelFont, brush, new PointF(x + 0.5f, grid_rect.Top));
                 }
             }
         }
