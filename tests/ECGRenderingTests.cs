@@ -91,7 +91,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         const float StripX_mm = 5 + 15, StripY_mm = 5, StripStep_mm = 40 + 5 + 3, Baseline_mm = 20, Msec_per_mm = 40;
         const float Margins_mm = 15 + 5 + 5;
 
-        readonly ECGCaseFixture mFixture; static int sN;
+        readonly ECGCaseFixture mFixture;
 
         public ECGRenderingTests(ECGCaseFixture fixture)
         {
@@ -140,49 +140,56 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             }
         }
 
-        /// <summary>Shows the case in a form, optionally set up further, and draws the view to a bitmap.</summary>
-        Bitmap Show(Size client_size, Action<ECGViewControl> setup, out ECGViewControl view, out float px_per_mm, out Form form)
+        /// <summary>Shows the case in form; setup runs before the form is shown.</summary>
+        ECGViewControl Show(Form form, Action<ECGViewControl> setup = null)
         {
-            form = new Form { ClientSize = client_size };
-            view = ECGRenderer.Display(form, mFixture.Case.ECGDataSegments, mFixture.Case.Events);
+            ECGViewControl view = ECGRenderer.Display(form, mFixture.Case.ECGDataSegments, mFixture.Case.Events);
             if (setup != null)
                 setup(view);
             form.Show();
             Application.DoEvents();
-            using (Graphics g = view.CreateGraphics())
-                px_per_mm = g.DpiX / 25.4f;
+            return view;
+        }
+
+        static Bitmap Draw(Control view)
+        {
             Bitmap bmp = new Bitmap(view.Width, view.Height);
             view.DrawToBitmap(bmp, new Rectangle(Point.Empty, view.Size));
-            bmp.Save("/tmp/h/render/view" + (sN++) + ".png");
             return bmp;
         }
 
-        static SizeF ScrollSize_mm(ECGViewControl view, float px_per_mm)
+        static float PxPerMM(Control view)
         {
-            return new SizeF(view.AutoScrollMinSize.Width / px_per_mm, view.AutoScrollMinSize.Height / px_per_mm);
+            using (Graphics g = view.CreateGraphics())
+                return g.DpiX / 25.4f;
+        }
+
+        /// <summary>Asserts the scroll area of the view in mm, to the nearest mm.</summary>
+        static void AssertScrollSize(ECGViewControl view, float width_mm, float height_mm)
+        {
+            Assert.Equal(width_mm, view.AutoScrollMinSize.Width / PxPerMM(view), 0);
+            Assert.Equal(height_mm, view.AutoScrollMinSize.Height / PxPerMM(view), 0);
         }
 
         [Fact]
         public void Display_PaintsStripsLabelsAndEventMarks()
         {
-            ECGViewControl view;
-            float px;
-            Form form;
-            using (Bitmap bmp = Show(new Size(1000, 700), null, out view, out px, out form))
-            using (form)
+            using (Form form = new Form { ClientSize = new Size(1000, 700) })
             {
-                // Wide enough for one strip per segment: 0-8 s (200 mm) and 12-16 s below it.
-                AssertTrace(bmp, px, StripX_mm, StripY_mm, 0, 0, 8000);
-                AssertTrace(bmp, px, StripX_mm, StripY_mm + StripStep_mm, 12000, 12000, 16000);
-                // Lead label left of the first baseline; the mark at 3 s across the first grid.
-                Assert.True(Any(bmp, new RectangleF(5 * px, 21 * px, 14 * px, 8 * px), IsDark));
-                float mark_x = (StripX_mm + 3000 / Msec_per_mm) * px;
-                Assert.True(Near(bmp, mark_x, (StripY_mm + 2) * px, IsBlue));
-                Assert.True(Near(bmp, (StripX_mm + 2000 / Msec_per_mm) * px, (StripY_mm + StripStep_mm + 2) * px, IsBlue));
-                // The scroll area covers both strips: widest strip plus label and margins, by the two strip steps.
-                SizeF size = ScrollSize_mm(view, px);
-                Assert.Equal(200 + Margins_mm, size.Width, 0);
-                Assert.Equal(StripY_mm + 2 * StripStep_mm, size.Height, 0);
+                ECGViewControl view = Show(form);
+                float px = PxPerMM(view);
+                using (Bitmap bmp = Draw(view))
+                {
+                    // Wide enough for one strip per segment: 0-8 s (200 mm) and 12-16 s below it.
+                    AssertTrace(bmp, px, StripX_mm, StripY_mm, 0, 0, 8000);
+                    AssertTrace(bmp, px, StripX_mm, StripY_mm + StripStep_mm, 12000, 12000, 16000);
+                    // Lead label left of the first baseline; the marks at 3 s and 14 s across the grids.
+                    Assert.True(Any(bmp, new RectangleF(5 * px, 21 * px, 14 * px, 8 * px), IsDark));
+                    Assert.True(Near(bmp, (StripX_mm + 3000 / Msec_per_mm) * px, (StripY_mm + 5) * px, IsBlue));
+                    Assert.True(Near(bmp, (StripX_mm + 2000 / Msec_per_mm) * px, (StripY_mm + StripStep_mm + 5) * px, IsBlue));
+                }
+                // The scroll area covers the case: widest strip with label and margins, two strip steps.
+                AssertScrollSize(view, 200 + Margins_mm, StripY_mm + 2 * StripStep_mm);
             }
         }
 
@@ -217,46 +224,37 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         [InlineData(250, 200, 2)]  // fixed strips longer than the segments end with them
         public void ViewLayout_StripSizesFollowTheLayoutMode(int strip_length, float widest_mm, int n_strips)
         {
-            ECGViewControl view;
-            float px;
-            Form form;
-            using (Bitmap bmp = Show(new Size(600, 700), v => v.LayoutMode = new SeparateSegments(strip_length), out view, out px, out form))
-            using (form)
+            using (Form form = new Form { ClientSize = new Size(600, 700) })
             {
-                SizeF size = ScrollSize_mm(view, px);
-                Assert.Equal(widest_mm + Margins_mm, size.Width, 0);
-                Assert.Equal(StripY_mm + n_strips * StripStep_mm, size.Height, 0);
+                ECGViewControl view = Show(form, v => v.LayoutMode = new SeparateSegments(strip_length));
+                AssertScrollSize(view, widest_mm + Margins_mm, StripY_mm + n_strips * StripStep_mm);
             }
         }
 
         [Fact]
         public void ViewLayout_StretchesStripsToTheWidthAndFollowsTimeRanges()
         {
-            ECGViewControl view;
-            float px;
-            Form form;
-            using (Bitmap bmp = Show(new Size(600, 700), null, out view, out px, out form))
-            using (form)
+            using (Form form = new Form { ClientSize = new Size(600, 700) })
             {
+                ECGViewControl view = Show(form);
+                float px = PxPerMM(view);
                 // Stretch: the width less margins, label, 5 mm scroll bar reserve and 2 mm, in whole mm.
                 float strip_mm = (float) Math.Floor(view.DisplayRectangle.Width / px - Margins_mm - 5 - 2);
                 Assert.True(strip_mm < 200);
-                Assert.Equal(strip_mm + Margins_mm, ScrollSize_mm(view, px).Width, 0);
-                Assert.Equal(StripY_mm + 3 * StripStep_mm, ScrollSize_mm(view, px).Height, 0);
-                AssertTrace(bmp, px, StripX_mm, StripY_mm + StripStep_mm, (int) (strip_mm * Msec_per_mm), 8000 - 2000, 8000);
+                AssertScrollSize(view, strip_mm + Margins_mm, StripY_mm + 3 * StripStep_mm);
+                using (Bitmap bmp = Draw(view))
+                    AssertTrace(bmp, px, StripX_mm, StripY_mm + StripStep_mm, (int) (strip_mm * Msec_per_mm), 6000, 8000);
 
                 // One strip per range and channel, each as long as its range, in begin time order.
                 TimeRangeCollection ranges = new TimeRangeCollection();
                 ranges.Add(new TimeRange(13000, 15000));
                 ranges.Add(new TimeRange(1000, 4000));
                 view.TimeRanges = ranges;
-                Assert.Equal(3000 / Msec_per_mm + Margins_mm, ScrollSize_mm(view, px).Width, 0);
-                Assert.Equal(StripY_mm + 2 * StripStep_mm, ScrollSize_mm(view, px).Height, 0);
-                using (Bitmap ranged = new Bitmap(view.Width, view.Height))
+                AssertScrollSize(view, 3000 / Msec_per_mm + Margins_mm, StripY_mm + 2 * StripStep_mm);
+                using (Bitmap bmp = Draw(view))
                 {
-                    view.DrawToBitmap(ranged, new Rectangle(Point.Empty, view.Size));
-                    AssertTrace(ranged, px, StripX_mm, StripY_mm, 1000, 1000, 4000);
-                    AssertTrace(ranged, px, StripX_mm, StripY_mm + StripStep_mm, 13000, 13000, 15000);
+                    AssertTrace(bmp, px, StripX_mm, StripY_mm, 1000, 1000, 4000);
+                    AssertTrace(bmp, px, StripX_mm, StripY_mm + StripStep_mm, 13000, 13000, 15000);
                 }
             }
         }
@@ -329,7 +327,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
                     Assert.False(e.Cancel);
                     more = e.HasMorePages;
                 }
-                pages.Add(bmp); bmp.Save("/tmp/h/render/page" + pages.Count + ".png");
+                pages.Add(bmp);
             }
             return pages;
         }

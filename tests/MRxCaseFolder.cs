@@ -36,12 +36,25 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         /// <summary>Writes the folder; events is the inner XML of eventList.</summary>
         public static void Write(string folder, string events, params Wave[] waves)
         {
+            Write(folder, CaseId, events, null, waves);
+        }
+
+        /// <summary>Writes the folder of case id; audio, when given, is one 8 kHz 16-bit pcm segment (Audio.xml, audio1.pcm).</summary>
+        public static void Write(string folder, string id, string events, byte[] audio, params Wave[] waves)
+        {
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Index.xml"), "<deviceData><documentInfo name=\"x\"/>"
                 + "<deviceInfo><deviceName>LanmeBex MRx</deviceName><model/><serialNumber>123</serialNumber>"
                 + "<hardwareVersion/><softwareVersion/><language/></deviceInfo>"
-                + "<use id=\"" + CaseId + "\" realStartTime=\"" + RealStartTime + "\" referenceID=\"r\" institutionName=\"i\"/>"
-                + "<eventsDoc fileName=\"Events.xml\"/><waveFormsDoc fileName=\"ECGWaveList.xml\"/></deviceData>");
+                + "<use id=\"" + id + "\" realStartTime=\"" + RealStartTime + "\" referenceID=\"r\" institutionName=\"i\"/>"
+                + "<eventsDoc fileName=\"Events.xml\"/><waveFormsDoc fileName=\"ECGWaveList.xml\"/>"
+                + (audio == null ? "" : "<audioDoc fileName=\"Audio.xml\"/>") + "</deviceData>");
+            if (audio != null)
+            {
+                File.WriteAllText(Path.Combine(folder, "Audio.xml"), "<audioSegments><audio id=\"1\" msecs=\"0\" lengthMsecs=\"" + audio.Length / 16
+                    + "\" sampleRate=\"8000\" bitsPerSample=\"16\" format=\"pcm\"><externalFile fileName=\"audio1.pcm\"/></audio></audioSegments>");
+                File.WriteAllBytes(Path.Combine(folder, "audio1.pcm"), audio);
+            }
             File.WriteAllText(Path.Combine(folder, "Events.xml"), "<eventList>" + events + "</eventList>");
             var list = new StringBuilder("<waveFormList><channel id=\"1\" systemFlag=\"false\"/>");
             for (int i = 0; i < waves.Length; i++)

@@ -140,6 +140,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXmlDevice
                         }
                         return true;
                     }
+                    catch (AlreadyExistException) { throw; } // the stored case is not a partial one: keep it
                     catch (Exception)
                     {
                         // A partly written case file is removed so a retry does not hit an
