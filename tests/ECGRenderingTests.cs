@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 using Zentevik.LanmeBex.DataSDK.ECGRendering;
@@ -19,7 +18,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
     public sealed class ECGCaseFixture : IDisposable
     {
         public const int SampleRate = 250;
-        public readonly string Root = Path.Combine(Path.GetTempPath(), "ecgrender-" + Guid.NewGuid().ToString("N"));
+        private readonly string mRoot = Path.Combine(Path.GetTempPath(), "ecgrender-" + Guid.NewGuid().ToString("N"));
         public readonly IIncidentCase Case;
 
         /// <summary>Sample value in mV at msec: +1 in the first half of each second, -1 in the second.</summary>
@@ -30,49 +29,30 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
 
         public ECGCaseFixture()
         {
-            string folder = Path.Combine(Path.Combine(Root, "cards"), "CASE1");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "Index.xml"),
-                "<deviceData><documentInfo name=\"x\"/><deviceInfo><deviceName>LanmeBex MRx</deviceName><model/>" +
-                "<serialNumber>123</serialNumber><hardwareVersion/><softwareVersion/><language/></deviceInfo>" +
-                "<use id=\"CASE1\" realStartTime=\"2020-01-02T03:04:05\" referenceID=\"r\" institutionName=\"i\"/>" +
-                "<eventsDoc fileName=\"Events.xml\"/><waveFormsDoc fileName=\"ECGWaveList.xml\"/></deviceData>");
-            File.WriteAllText(Path.Combine(folder, "Events.xml"),
-                "<eventList><evt type=\"powerCycleOn\" msecs=\"0\"/>" +
-                "<evt type=\"mark\" msecs=\"3000\"><param type=\"eventName\" value=\"A\"/></evt>" +
-                "<evt type=\"mark\" msecs=\"14000\"><param type=\"eventName\" value=\"B\"/></evt></eventList>");
-            StringBuilder waves = new StringBuilder("<waveFormList><channel id=\"1\" systemFlag=\"false\"/>");
-            int[][] spans = { new[] { 0, 8000 }, new[] { 12000, 16000 } };
-            for (int i = 0; i < spans.Length; i++)
-            {
-                string file = "ecg" + i + ".dat";
-                waves.AppendFormat("<waveForm msecs=\"{0}\" type=\"leadII\" id=\"{1}\" channelID=\"1\" bitsPerSample=\"16\" " +
-                    "sampleRate=\"{2}\" bigEndianFlag=\"true\"><scale lsbValue=\"0.005\" scaleUnits=\"mV\" scaleMax=\"2\" " +
-                    "scaleMin=\"-2\"/><externalFile fileName=\"{3}\"/></waveForm>", spans[i][0], i + 1, SampleRate, file);
-                using (FileStream s = File.Create(Path.Combine(folder, file)))
-                {
-                    for (int msec = spans[i][0]; msec < spans[i][1]; msec += 1000 / SampleRate)
-                    {
-                        short v = (short) (MilliVoltsAt(msec) / 0.005f);
-                        s.WriteByte((byte) (v >> 8));
-                        s.WriteByte((byte) v);
-                    }
-                }
-            }
-            File.WriteAllText(Path.Combine(folder, "ECGWaveList.xml"), waves + "</waveFormList>");
-
-            IDataStore store = new LocalFileDataStore(Path.Combine(Root, "store"));
-            foreach (ICaseCandidate candidate in Api.FindCaseCandidates(Path.Combine(Root, "cards"), 1))
+            string mark = "<param type=\"eventName\" value=\"A\"/>";
+            MRxCaseFolder.Write(Path.Combine(Path.Combine(mRoot, "cards"), MRxCaseFolder.CaseId),
+                MRxCaseFolder.Evt("powerCycleOn", 0) + MRxCaseFolder.Evt("mark", 3000, mark) + MRxCaseFolder.Evt("mark", 14000, mark),
+                Wave(0, 8000), Wave(12000, 16000));
+            IDataStore store = new LocalFileDataStore(Path.Combine(mRoot, "store"));
+            foreach (ICaseCandidate candidate in Api.FindCaseCandidates(Path.Combine(mRoot, "cards"), 1))
             {
                 Assert.True(candidate.Load(store));
             }
             store.Refresh();
-            Case = store.GetCase("CASE1");
+            Case = store.GetCase(MRxCaseFolder.CaseId);
+        }
+
+        static MRxCaseFolder.Wave Wave(int msec_begin, int msec_end)
+        {
+            short[] samples = new short[(msec_end - msec_begin) * SampleRate / 1000];
+            for (int i = 0; i < samples.Length; i++)
+                samples[i] = (short) (MilliVoltsAt(msec_begin + i * 1000 / SampleRate) * 200); // lsb 0.005 mV
+            return new MRxCaseFolder.Wave("leadII", msec_begin, SampleRate, samples);
         }
 
         public void Dispose()
         {
-            Directory.Delete(Root, true);
+            Directory.Delete(mRoot, true);
         }
     }
 

@@ -224,7 +224,7 @@ namespace Zentevik.LanmeBex.DataSDK.ECGRendering
                     {
                         float msec = segment.StartTime + (first + i) * 1000f / rate;
                         points[i] = new PointF(grid_rect.Left + (msec - mStartMsec) / mHints.Xmsec_per_mm,
-                                               baseline + data[i] * lsb / mHints.Yunit_per_mm);
+                                               baseline - data[i] * lsb / mHints.Yunit_per_mm);
                     }
                     gc.DrawLines(pen, points);
                 }
