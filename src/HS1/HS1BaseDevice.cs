@@ -627,7 +627,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
             if (mAborted) return CommErrorCode.Aborted;
             // Discovery runs again on every request, so a unit that has left the infrared range
             // fails here with DeviceGone instead of timing out later inside OBEX.
-            IrDADeviceInfo[] devices = IrDADiscovery.DiscoverDevices();
+            IrDADeviceInfo[] devices = HS1TcpLink.Devices ?? IrDADiscovery.DiscoverDevices();
             if (mAborted) return CommErrorCode.Aborted;
             foreach (IrDADeviceInfo d in devices)
             {
@@ -661,7 +661,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
             {
                 // The exchange uses two connections. We Put the request as the client, drop that
                 // link, and the unit then connects back and Puts its reply to our listener.
-                using (ClientSideConnection cli_conn = new ClientSideConnection(device_ep))
+                using (ClientSideConnection cli_conn = new ClientSideConnection(HS1TcpLink.DeviceEndPoint(device_ep)))
                 {
                     // Each live connection is stored in a field so that Abort on another thread
                     // can close whatever is blocking at that moment.
@@ -678,7 +678,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
                     if (obex_resp.ResponseCode == ResponseCode.OK)
                     {
                         // success, wait for request
-                        using (HS1Listener listener = new HS1Listener(device_ep))
+                        using (HS1Listener listener = new HS1Listener(HS1TcpLink.DeviceEndPoint(device_ep)))
                         {
                             mListener = listener;
                             // the device and we are in a disconnect mode

@@ -14,6 +14,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 	{
 		public static IrDADeviceInfo[] ScanForDevices()
 		{
+			if (HS1TcpLink.Devices != null) return HS1TcpLink.Devices;
 			Throttle ();
 
 			IrDADeviceInfo [] dis = IrDADiscovery.DiscoverDevices();

@@ -30,7 +30,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
         /// </summary>
         private static readonly string sCR_service = "HS_OBEX";
 
-        private IrDAEndPoint mRemoteEndPoint;
+        private EndPoint mRemoteEndPoint;
         private object mTimer;
         private object mConnection;
 
@@ -40,7 +40,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
         /// the wait operation.
         /// </summary>
         /// <param name="remote_ep"></param>
-        public HS1Listener(IrDAEndPoint remote_ep)
+        public HS1Listener(EndPoint remote_ep)
         {
             if (remote_ep == null)
             {
@@ -97,7 +97,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
                 // this code never stops it.
                 if (sSingletonListener == null)
                 {
-                    sSingletonListener = new ObexAsyncListener(LocalObexServerEndPoint);
+                    sSingletonListener = new ObexAsyncListener(HS1TcpLink.ListenerEndPoint ?? LocalObexServerEndPoint);
                     sSingletonListener.Start(new ObexAsyncListener.ConnectHandler(OnConnect));                    
                 }
                 sListeners.Add(listener);
@@ -115,7 +115,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
             SocketTransport stream = conn.Transport as SocketTransport;
             if (stream != null)
             {
-				IrDAEndPoint remote_ep = (IrDAEndPoint)stream.Peer;
+				EndPoint remote_ep = stream.Peer;
 				// The lookup removes the listener from the list, so each waiter gets at most one
 				// connection.
 				HS1Listener listener = GetListenerOutFromList(remote_ep);
@@ -220,32 +220,17 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
         /// </summary>
         /// <param name="ep">the remote endpoint.</param>
         /// <returns></returns>
-        private static HS1Listener GetListenerOutFromList(IrDAEndPoint ep)
+        private static HS1Listener GetListenerOutFromList(EndPoint ep)
         {
             if (ep == null)
             {
-                return null;
-            }
-            return GetListenerOutFromList(new IrDADeviceID(ep.DeviceID));
-        }
-
-        /// <summary>
-        /// Fetches the HS1Listener object from the list, specified with
-        /// the remote device
-        /// </summary>
-        /// <param name="id"></param>
-        /// <returns></returns>
-        private static HS1Listener GetListenerOutFromList(IrDADeviceID id)
-        {
-            if (id == null) {
                 return null;
             }
             lock (sListeners)
             {
                 foreach (HS1Listener listener in sListeners)
                 {                   
-                    IrDADeviceID id2 = new IrDADeviceID(listener.mRemoteEndPoint.DeviceID);                    
-                    if (id.Equals(id2))
+                    if (EndPointUtil.SameDevice(ep, listener.mRemoteEndPoint))
                     {
                         // Removing the item while still inside the foreach is only allowed because
                         // the method returns straight away.

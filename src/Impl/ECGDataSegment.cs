@@ -290,7 +290,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
                 throw ex;
             }
             int available = mNSamples - offset;
-            if (count > available) count = available;
+            if (count > available) count = Math.Max(available, 0);
             // With out_offset 10, a clipped count of 100 and a buffer of 105 entries, this throws
             // because 110 > 105.
             if (out_offset + count > data.Length)
