@@ -12,11 +12,6 @@ using Wave = Zentevik.LanmeBex.DataSDK.Tests.MRxCaseFolder.Wave;
 
 namespace Zentevik.LanmeBex.DataSDK.Tests
 {
-    /// <summary>Tests that swap a registered case loader run alone.</summary>
-    [CollectionDefinition("CaseLoaders", DisableParallelization = true)]
-    public class CaseLoadersCollection { }
-
-    [Collection("CaseLoaders")]
     public class StoreTests : IDisposable
     {
         readonly string mRoot = Path.Combine(Path.GetTempPath(), "StoreTests_" + Guid.NewGuid().ToString("N"));
@@ -60,11 +55,12 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             return new LocalFileDataStore(Path.Combine(mRoot, "store"));
         }
 
-        IIncidentCase Import(string id = "A")
+        /// <summary>Imports card "A" into the test store and loads it back.</summary>
+        IIncidentCase Import()
         {
             LocalFileDataStore store = Store();
-            Assert.True(Candidate(Card(id, id)).Load(store));
-            return store.GetCase(id);
+            Assert.True(Candidate(Card("A", "A")).Load(store));
+            return store.GetCase("A");
         }
 
         static string[] Ids(IEnumerable<IIncidentCase> cases)
@@ -109,6 +105,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             Assert.Null(store.GetCase("no such case"));
             Assert.Equal(new[] { a, b }, Ids(store.GetCases(c => c.IncidentCaseId == a || c.IncidentCaseId == b)));
             Assert.True(store.DeleteCase(a));
+            Assert.False(store.DeleteCase(a));
             Assert.Null(store.GetCase(a));
             Assert.False(Directory.Exists(Path.Combine(store.Path, a + ".hic")));
             Assert.Equal(1, store.DeleteCases(c => c.IncidentCaseId == b));

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
+using Zentevik.LanmeBex.DataSDK.ECGRendering;
 using Zentevik.LanmeBex.DataSDK.TwelveLead;
 using Zentevik.LanmeBex.ECG12Rendering;
 
@@ -190,14 +191,26 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         [InlineData("LP150", 240, false)]
         public void Filter_KeepsOrTakesOutATone(string filter, int tone_hz, bool kept)
         {
-            IFilter f = filter == "NoOp" ? new NoOpFilter() : filter == "Artifact" ? new ArtifactFilter()
-                : filter == "Line50" ? new LineFilter50Hz(Rate) : filter == "Line60" ? (IFilter)new LineFilter60Hz(Rate)
-                : filter == "LP40" ? new LP40Filter(Rate) : filter == "LP100" ? new LP100Filter(Rate) : new LP150Filter(Rate);
+            IFilter f = Filter(filter);
             short[] data = Enumerable.Range(0, 2 * Rate).Select(i => (short)(1000 * Math.Sin(2 * Math.PI * tone_hz * (i + 0.25) / Rate))).ToArray();
             double before = Rms(data);
             f.Apply(data);
             double ratio = Rms(data) / before;
             Assert.True(kept ? ratio > 0.8 : ratio < 0.1, filter + " at " + tone_hz + " Hz: " + ratio);
+        }
+
+        static IFilter Filter(string name)
+        {
+            switch (name)
+            {
+                case "NoOp": return new NoOpFilter();
+                case "Artifact": return new ArtifactFilter();
+                case "Line50": return new LineFilter50Hz(Rate);
+                case "Line60": return new LineFilter60Hz(Rate);
+                case "LP40": return new LP40Filter(Rate);
+                case "LP100": return new LP100Filter(Rate);
+                default: return new LP150Filter(Rate);
+            }
         }
 
         static double Rms(short[] data)

@@ -186,7 +186,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
            {
             try
                {
-               if( mStore != null )
+               if( mStore != null && HicUtility.Exists(System.IO.Path.Combine(mStore.FullName, filename)) )
                   {
                   // The file name is built as <case_id>.hic directly under the store directory.
                   string file = System.IO.Path.Combine(mStore.FullName, filename);
