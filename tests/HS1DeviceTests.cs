@@ -67,15 +67,14 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             return Assert.Single(HS1BaseDevice.ScanForDevices());
         }
 
-        /// <summary>Each candidate loads into the store; the stored case is the device's.</summary>
-        void AssertStored(CaseCandidateCollection uses)
+        /// <summary>The stored cases are the device's uses.</summary>
+        void AssertStored(params string[] ids)
         {
             LocalFileDataStore store = new LocalFileDataStore(StorePath);
-            foreach (ICaseCandidate use in uses)
+            Assert.Equal(ids, store.IncidentCases.Select(c => c.IncidentCaseId).OrderBy(id => id, StringComparer.Ordinal));
+            foreach (string id in ids)
             {
-                Assert.True(use.Load(store));
-                IIncidentCase ic = store.GetCase(use.CandidateId);
-                Console.Error.WriteLine("DBG {0} {1} {2}", ic == null, ic == null ? "" : "" + (ic.DeviceInfo == null), string.Join(",", Directory.GetFileSystemEntries(StorePath, "*", SearchOption.AllDirectories)));
+                IIncidentCase ic = store.GetCase(id);
                 Assert.Equal("FRx", ic.DeviceInfo.DeviceName);
                 Assert.Equal(Serial, ic.DeviceInfo.SerialNumber);
                 Assert.Equal(Deltas.Length, ic.ECGDataSegments.Single().NSamples);
@@ -98,8 +97,10 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
                 Assert.Equal(CommErrorCode.OK, frx.GetPatientUseData(out uses));
 
             Assert.Equal(Serial, frx.SerialNumber);
-            Assert.Equal(new[] { "SN9-1-1", "SN9-3-3" }, uses.Select(c => c.CandidateId).OrderBy(id => id, StringComparer.Ordinal));
-            AssertStored(uses);
+            Assert.Equal(2, uses.Count);
+            foreach (ICaseCandidate use in uses)
+                Assert.True(use.Load(new LocalFileDataStore(StorePath)));
+            AssertStored("SN9-1-1", "SN9-3-3");
         }
 
         [Fact]
@@ -126,7 +127,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
                 AppDomain.Unload(domain);
             }
 
-            Assert.Equal(new[] { "SN9-1-7", "SN9-2-8" }, new LocalFileDataStore(StorePath).IncidentCases.Select(c => c.IncidentCaseId).OrderBy(id => id, StringComparer.Ordinal));
+            AssertStored("SN9-1-7", "SN9-2-8");
         }
 
         /// <summary>Scans, downloads and loads each use into a store, in the domain it is made in.</summary>

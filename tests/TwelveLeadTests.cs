@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using Xunit;
 using Zentevik.LanmeBex.DataSDK.ECGRendering;
+using Zentevik.LanmeBex.DataSDK.Impl;
 using Zentevik.LanmeBex.DataSDK.TwelveLead;
 using Zentevik.LanmeBex.ECG12Rendering;
 
@@ -268,9 +269,34 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             PrintDocument doc = TwelveLeadECGRenderer.CreatePrintDocument(Data(Record(Leads(5000), false, algs: 2)), footer, null);
             var preview = new PreviewPrintController();
             doc.PrintController = preview;
+            if (PrinterSettings.InstalledPrinters.Count == 0)
+            {
+                // Mono asks the printer for the paper even in a preview, so without one it refuses.
+                Assert.Throws<InvalidPrinterException>(() => doc.Print());
+                return;
+            }
             doc.Print();
             Assert.Equal(2, preview.GetPreviewPageInfo().Length);
             Assert.Equal(new[] { 1, 2 }, footer.Pages.Distinct());
+        }
+
+        [Fact]
+        public void CreateImage_RendersTheTwelveLeadOfAnImportedCaseButNotADeletedOne()
+        {
+            string dir = TempDir(), card = Path.Combine(dir, "card");
+            Func<string, int, string, string> evt = (type, msecs, file) =>
+                MRxCaseFolder.Evt(type, msecs, "<param type=\"fileName\" value=\"" + file + "\"/>");
+            MRxCaseFolder.Write(card, evt("ecg12LeadAcquired", 100, "a.xml") + evt("ecg12LeadAcquired", 200, "b.xml")
+                + evt("ecg12LeadDeleted", 300, "b.xml"), new MRxCaseFolder.Wave("leadII", 0, 250, new short[250]));
+            File.WriteAllText(Path.Combine(card, "a.xml"), Record(Leads(5000), false));
+            File.WriteAllText(Path.Combine(card, "b.xml"), Record(Leads(5000), false));
+            var store = new LocalFileDataStore(Path.Combine(dir, "store"));
+            Assert.True(Api.FindCaseCandidates(card, 0).Single().Load(store));
+
+            ITwelveLeadECG ecg = store.GetCase(MRxCaseFolder.CaseId).TwelveLeadECGs.Single();
+            Assert.Equal("a.xml", ecg.DataName);
+            Assert.True(TwelveLeadECGRenderer.CreateImage(Path.Combine(dir, "case.png"), ecg, null, 100, ImageFormat.Png));
+            Directory.Delete(dir, true);
         }
 
         [Fact]
