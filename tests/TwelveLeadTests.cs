@@ -26,8 +26,8 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
                 .Select(i => (short)(300 * Math.Sin(2 * Math.PI * (c + 1) * i / Rate) + 10 * c)).ToArray()).ToArray();
         }
 
-        /// <summary>A 1.04.02 record (3x4 + rhythm II, already filtered) with one page per algorithm.</summary>
-        static string Record(short[][] leads, bool xli, string version = "1.04.02", int algs = 1)
+        /// <summary>A 1.04.02 record (3x4 + rhythm II) with one page per algorithm; filtered as bandwidth asks, else marked filtered.</summary>
+        static string Record(short[][] leads, bool xli, string version = "1.04.02", int algs = 1, string bandwidth = null)
         {
             string wave = xli ? Xli(leads)
                 : Convert.ToBase64String(leads.SelectMany(l => l.SelectMany(BitConverter.GetBytes)).ToArray());
@@ -36,15 +36,16 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             return "<restingecgdata lang=\"eng\" locale=\"US\"><documentinfo><documentversion>" + version + "</documentversion></documentinfo>"
                 + "<reportinfo><reportformat><waveformformat><mainwaveformformat nrow=\"3\" ncolumn=\"4\">I II III aVR aVL aVF V1 V2 V3 V4 V5 V6</mainwaveformformat>"
                 + "<rhythmwaveformformat>II</rhythmwaveformformat></waveformformat></reportformat>"
-                + "<reportgain><amplitudegain><overallgain>10</overallgain></amplitudegain></reportgain></reportinfo>"
+                + "<reportgain><amplitudegain><overallgain>10</overallgain></amplitudegain></reportgain>"
+                + (bandwidth == null ? "" : "<reportbandwidth>" + bandwidth + "</reportbandwidth>") + "</reportinfo>"
                 + "<dataacquisition date=\"2020-01-02\" time=\"12:34:56\"><machine machineid=\"MRx-1\"/></dataacquisition>"
                 + "<patient><generalpatientdata><patientid>123</patientid><name><lastname>Doe</lastname><firstname>Jane</firstname></name>"
                 + "<age><years>50</years></age><sex>Female</sex></generalpatientdata></patient>"
                 + "<internalmeasurements><globalmeasurements><heartrate>72</heartrate><qtcinterval>Indeterminate</qtcinterval></globalmeasurements></internalmeasurements>"
                 + "<interpretations>" + interp + "</interpretations>"
                 + string.Format("<waveforms><parsedwaveforms durationperchannel=\"{0}\" samplespersecond=\"{1}\" resolution=\"5\" numberofleads=\"12\" "
-                    + "hipass=\"0.05\" lowpass=\"150\" donotfilter=\"True\"{2}>{3}</parsedwaveforms></waveforms></restingecgdata>",
-                    leads[0].Length * 1000 / Rate, Rate, xli ? " compression=\"XLI\"" : "", wave);
+                    + "hipass=\"0.05\" lowpass=\"150\" donotfilter=\"{4}\"{2}>{3}</parsedwaveforms></waveforms></restingecgdata>",
+                    leads[0].Length * 1000 / Rate, Rate, xli ? " compression=\"XLI\"" : "", wave, bandwidth == null);
         }
 
         /// <summary>XLI payload: III, aVR, aVL, aVF as residuals of I and II, second differences, every byte a literal code.</summary>
@@ -221,6 +222,16 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         }
 
         [Fact]
+        public void Load_AppliesTheNotchTheRecordAsksFor()
+        {
+            short[][] leads = Enumerable.Range(0, 12).Select(c => Enumerable.Range(0, 5000)
+                .Select(i => (short)(1000 * Math.Sin(2 * Math.PI * 50 * (i + 0.25) / Rate))).ToArray()).ToArray();
+            IData12 data = Reader12.Load(Xml(Record(leads, false, bandwidth: "<notchfiltersetting>50</notchfiltersetting>")));
+            Assert.StartsWith("50~ ", data.ECGData.Filters);
+            Assert.True(Rms(data.ECGData.ChannelData(0).Data) < 0.1 * Rms(leads[0]));
+        }
+
+        [Fact]
         public void ArtifactFilter_TakesOutASpike()
         {
             short[] data = Enumerable.Repeat((short)100, 20).ToArray();
@@ -238,7 +249,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             using (var bmp = new Bitmap(file))
             {
                 Assert.Equal(1050, bmp.Width);
-                Assert.True(Ink(bmp, 0, 0, 266, 4) > 0, "patient line");
+                Assert.True(Ink(bmp, 92, 0, 40, 4) > 0, "patient line");
                 Assert.True(Ink(bmp, 0, 17, 26, 20) > 0, "measurements");
                 Assert.True(Ink(bmp, 32, 17, 150, 4) > 0, "statements");
                 Assert.True(Ink(bmp, 0, 60, 250, 130) > 1000, "traces");

@@ -348,7 +348,7 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLeadRendering
                 // Text is only measured when an offset is needed.
                 if (h_alignment != StringAlignment.Near || v_alignment != StringAlignment.Near)
                 {
-                    SizeF size = gc.MeasureString(text, font);
+                    SizeF size = DrawingUtility.MeasureStringMM(gc, text, font);
 
                     switch (h_alignment)
                     {
@@ -374,7 +374,7 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLeadRendering
                     }
                 }
 
-                gc.DrawString(text, font, brush, location);
+                DrawingUtility.DrawString(gc, text, font, brush, location);
             }
         }
 
@@ -394,7 +394,7 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLeadRendering
         /// </summary>
         protected static void DrawText(Graphics gc, string text, Font font, Brush brush, PointF location, StringAlignment h_alignment, StringAlignment v_alignment, Pen box_pen, float x_padding, float y_padding)
         {
-            SizeF size = gc.MeasureString(text, font);
+            SizeF size = DrawingUtility.MeasureStringMM(gc, text, font);
 
             switch (h_alignment)
             {
@@ -419,7 +419,7 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLeadRendering
                     break;
             }
 
-            gc.DrawString(text, font, brush, location);
+            DrawingUtility.DrawString(gc, text, font, brush, location);
 
             gc.DrawRectangle(box_pen, location.X - x_padding, location.Y - y_padding,
                 size.Width + 2.0f * x_padding, size.Height + 2.0f * y_padding);

@@ -223,9 +223,9 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLeadRendering
                     {
                         line.IsFirstLineOfAnInterp = true;
                         if (line.Left != null)
-                            line.LeftLength = gc.MeasureString(line.Left, mFontNormal).Width;
+                            line.LeftLength = DrawingUtility.MeasureStringMM(gc, line.Left, mFontNormal).Width;
                         if (line.Right != null)
-                            line.RightLenght = gc.MeasureString(line.Right, mFontNormal).Width;
+                            line.RightLenght = DrawingUtility.MeasureStringMM(gc, line.Right, mFontNormal).Width;
                     }
                     lines.Lines.Add(line);
                 }
@@ -651,13 +651,13 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLeadRendering
         private void DrawErrorMessage(Graphics gc)
         {
             PointF loc = new PointF(10f, mGridOffset_Y + 10);
-            gc.DrawString(mRm.MessageCouldNotLoad, mFontNormalBold, TextBrush, loc);
+            DrawingUtility.DrawString(gc, mRm.MessageCouldNotLoad, mFontNormalBold, TextBrush, loc);
             if (mErrorText != null)
             {
                 String text = string.Format("({0})", mErrorText);
                 loc.Y += 6;
                 loc.X += 6;
-                gc.DrawString(text, mFontNormalBold, TextBrush, loc);
+                DrawingUtility.DrawString(gc, text, mFontNormalBold, TextBrush, loc);
             }
         }
 
@@ -682,8 +682,8 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLeadRendering
                     line = w + " ";
                 else
                 {
-                    SizeF size = gc.MeasureString(line, font);
-                    if (size.Width + gc.MeasureString(w, font).Width >= len_limit)
+                    SizeF size = DrawingUtility.MeasureStringMM(gc, line, font);
+                    if (size.Width + DrawingUtility.MeasureStringMM(gc, w, font).Width >= len_limit)
                     {
                         line = line.Trim();
                         result.Add(line);
