@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Zentevik.LanmeBex.DataSDK.ECGRendering;
@@ -104,6 +103,15 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             return false;
         }
 
+        static bool Differs(Bitmap one, Bitmap two, RectangleF r)
+        {
+            for (int x = (int) r.Left; x < r.Right; x++)
+                for (int y = (int) r.Top; y < r.Bottom; y++)
+                    if (one.GetPixel(x, y) != two.GetPixel(x, y))
+                        return true;
+            return false;
+        }
+
         /// <summary>
         /// Checks the trace at a quarter and three quarters of each second from msec_from to
         /// msec_to, for a strip of msec_start whose grid starts at (x_mm, y_mm).
@@ -173,6 +181,10 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             }
         }
 
+        /// <summary>
+        /// Two ranges printed through a preview on Letter paper with 0.5 inch margins and a 4 inch
+        /// high margin box: below the 7 mm header and above the 7 mm footer it holds one strip.
+        /// </summary>
         [Fact]
         public void Print_PaginatesStripsWithHeaderAndNumberedFooter()
         {
@@ -182,19 +194,38 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
                 doc.MonitorEvents = mFixture.Case.Events;
                 TimeRangeCollection ranges = new TimeRangeCollection();
                 ranges.Add(new TimeRange(1000, 7000));
+                ranges.Add(new TimeRange(12000, 15000));
                 doc.TimeRanges = ranges;
                 doc.Header = new HeaderFooter("ECG", null, null);
                 doc.Footer = new HeaderFooterPageNumberOnCenter();
+                // The paper is set, as the printer's default paper may have been changed by another print.
+                doc.DefaultPageSettings.PaperSize = new PaperSize("Letter", 850, 1100);
+                doc.DefaultPageSettings.Margins = new Margins(50, 50, 50, 650);
+                PreviewPrintController preview = new PreviewPrintController();
+                doc.PrintController = preview;
+                doc.Print();
 
-                List<Bitmap> pages = PrintPages(doc, new Rectangle(50, 50, 750, 1000));
-                Assert.Single(pages);
-                Assert.Equal(1, doc.CurrentPageNumber);
-                const float px = 100 / 25.4f, left = 12.7f, top = 12.7f, bottom = 12.7f + 254;
-                // The strip sits below the 7 mm header band; the range is one 150 mm strip from 1 s.
-                AssertTrace(pages[0], px, left + StripX_mm, top + 7 + StripY_mm, 1000, 1000, 7000);
-                Assert.True(Any(pages[0], new RectangleF(left * px, top * px, 20 * px, 7 * px), IsDark));
-                Assert.True(Any(pages[0], new RectangleF((left + 80) * px, (bottom - 7) * px, 35 * px, 7 * px), IsDark));
-                pages.ForEach(p => p.Dispose());
+                PreviewPageInfo[] pages = preview.GetPreviewPageInfo();
+                Assert.Equal(2, pages.Length);
+                Assert.Equal(2, doc.CurrentPageNumber);
+                Bitmap one = (Bitmap) pages[0].Image, two = (Bitmap) pages[1].Image;
+                Assert.Equal(new Size(850, 1100), one.Size);
+                // Mono's preview bitmaps report no resolution; the renderer's millimetres follow the graphics dpi.
+                float px;
+                using (Graphics g = Graphics.FromImage(one))
+                    px = g.DpiX / 25.4f;
+                const float left = 12.7f, top = 12.7f, bottom = 12.7f + 101.6f;
+                // Each range is one strip below the header, from its begin: 150 mm, then 75 mm.
+                AssertTrace(one, px, left + StripX_mm, top + 7 + StripY_mm, 1000, 1000, 7000);
+                AssertTrace(two, px, left + StripX_mm, top + 7 + StripY_mm, 12000, 12000, 15000);
+                RectangleF header = new RectangleF(left * px, top * px, 20 * px, 7 * px);
+                RectangleF footer = new RectangleF((left + 80) * px, (bottom - 7) * px, 35 * px, 7 * px);
+                Assert.True(Any(one, header, IsDark) && Any(two, header, IsDark));
+                Assert.True(Any(one, footer, IsDark) && Any(two, footer, IsDark));
+                // The footers differ only in their page numbers.
+                Assert.True(Differs(one, two, footer));
+                foreach (PreviewPageInfo page in pages)
+                    page.Image.Dispose();
             }
         }
 
@@ -281,35 +312,6 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
                 Assert.Equal(n_pages, more_pages.Count);
                 Assert.Equal(n_pages, renderer.CurrentPageNumber);
             }
-        }
-
-        /// <summary>
-        /// Drives the print loop of the document on 100 dpi page bitmaps, as PrintDocument.Print
-        /// does for a valid printer; there is none here, so OnBeginPrint would cancel.
-        /// </summary>
-        static List<Bitmap> PrintPages(ECGPrintDocument doc, Rectangle margin_bounds)
-        {
-            ECGPageRenderer renderer = (ECGPageRenderer) typeof(ECGPrintDocument)
-                .GetField("mPageRenderer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(doc);
-            Assert.True(renderer.ResetToFirstPage());
-            MethodInfo on_print_page = typeof(ECGPrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
-            List<Bitmap> pages = new List<Bitmap>();
-            bool more = true;
-            while (more && pages.Count < 10)
-            {
-                Bitmap bmp = new Bitmap(850, 1100);
-                bmp.SetResolution(100, 100);
-                using (Graphics g = Graphics.FromImage(bmp))
-                {
-                    g.Clear(Color.White);
-                    PrintPageEventArgs e = new PrintPageEventArgs(g, margin_bounds, new Rectangle(0, 0, 850, 1100), new PageSettings());
-                    on_print_page.Invoke(doc, new object[] { e });
-                    Assert.False(e.Cancel);
-                    more = e.HasMorePages;
-                }
-                pages.Add(bmp);
-            }
-            return pages;
         }
     }
 }

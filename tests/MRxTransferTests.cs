@@ -67,7 +67,7 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         }
 
         /// <summary>Routing header, the delimiter line, then the payload encrypted with the MRx key.</summary>
-        static byte[] Transfer(byte[] payload, string delimiter = "\r\n-- File Delimiter --\r\n")
+        internal static byte[] Transfer(byte[] payload, string delimiter = "\r\n-- File Delimiter --\r\n")
         {
             var ms = new MemoryStream();
             byte[] head = Encoding.ASCII.GetBytes(Header + delimiter);

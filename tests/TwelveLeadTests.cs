@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using Xunit;
 using Zentevik.LanmeBex.DataSDK.ECGRendering;
 using Zentevik.LanmeBex.DataSDK.Impl;
+using Zentevik.LanmeBex.DataSDK.MRx;
 using Zentevik.LanmeBex.DataSDK.TwelveLead;
 using Zentevik.LanmeBex.ECG12Rendering;
 
@@ -280,19 +281,13 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             PrintDocument doc = TwelveLeadECGRenderer.CreatePrintDocument(Data(Record(Leads(5000), false, algs: 2)), footer, null);
             var preview = new PreviewPrintController();
             doc.PrintController = preview;
-            if (PrinterSettings.InstalledPrinters.Count == 0)
-            {
-                // Mono asks the printer for the paper even in a preview, so without one it refuses.
-                Assert.Throws<InvalidPrinterException>(() => doc.Print());
-                return;
-            }
             doc.Print();
             Assert.Equal(2, preview.GetPreviewPageInfo().Length);
             Assert.Equal(new[] { 1, 2 }, footer.Pages.Distinct());
         }
 
         [Fact]
-        public void CreateImage_RendersTheTwelveLeadOfAnImportedCaseButNotADeletedOne()
+        public void CreateImage_RendersTheTwelveLeadOfAnImportedCaseButNotADeletedOneAndOfATransfer()
         {
             string dir = TempDir(), card = Path.Combine(dir, "card");
             Func<string, int, string, string> evt = (type, msecs, file) =>
@@ -307,6 +302,17 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             ITwelveLeadECG ecg = store.GetCase(MRxCaseFolder.CaseId).TwelveLeadECGs.Single();
             Assert.Equal("a.xml", ecg.DataName);
             Assert.True(TwelveLeadECGRenderer.CreateImage(Path.Combine(dir, "case.png"), ecg, null, 100, ImageFormat.Png));
+
+            // The same door takes a finished .tsx transfer of an MRx drop folder.
+            string drop = Path.Combine(dir, "drop");
+            Directory.CreateDirectory(drop);
+            File.WriteAllBytes(Path.Combine(drop, "x.tsx"), MRxTransferTests.Transfer(Encoding.UTF8.GetBytes(Record(Leads(5000), false))));
+            File.WriteAllText(Path.Combine(drop, "x.don"), "");
+            ITwelveLeadXfer xfer = new MRxBlueTooth(drop).ScanFor12LeadXfers().Single();
+            Assert.True(TwelveLeadECGRenderer.CreateImage(Path.Combine(dir, "xfer.png"), xfer, null, 100, ImageFormat.Png));
+            foreach (string png in new[] { "case.png", "xfer.png" })
+                using (var bmp = new Bitmap(Path.Combine(dir, png)))
+                    Assert.True(Ink(bmp, 0, 90, 250, 100) > 1000, png);
             Directory.Delete(dir, true);
         }
 
