@@ -511,9 +511,10 @@ namespace Zentevik.LanmeBex.DataSDK
         systemMessageCheckingECG = 469,
         systemMessagePauseTimerExpired = 470,
         systemMessageUndiagnostic = 471,
+        shockButtonNotPressed = 472,
         psmStart = 93,
         /// <summary>
-        /// autoDisarm closes the list at 403, though the highest code in use is 471.
+        /// autoDisarm closes the list at 403, though the highest code in use is 472.
         /// </summary>
         autoDisarm = 403
     }

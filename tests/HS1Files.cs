@@ -75,6 +75,11 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             return Record(CdrSystemEventType.CDR_EVENT_CARTRIDGE_DECISION, seconds, Cat(U16((int)HS1EventTypes.EVENT_CARTRIDGE_INSTALL), U16((int)cartridge)));
         }
 
+        public static byte[] PadsInstalled(int seconds)
+        {
+            return Record(CdrSystemEventType.CDR_EVENT_PADS_CONNECTOR_DECISION, seconds, Cat(U16((int)HS1EventTypes.EVENT_PADS_CONNECTOR_INSTALL), U16(1)));
+        }
+
         public static byte[] Shock(int seconds, int impedance, int msecs)
         {
             return Record(CdrSystemEventType.CDR_EVENT_SHOCK_STATUS, seconds, Cat(U16((int)HS1EventTypes.EVENT_CHRG_SHOCK_DELIVERED), U16(0), U16(impedance), U32(msecs)));

@@ -23,11 +23,11 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
 
         string Source { get { return Path.Combine(mDir, "source"); } }
 
-        /// <summary>Power on at 100 s, recording (use 7), adult cartridge, shock, retrieve at 110 s, power off.</summary>
+        /// <summary>Power on at 100 s, recording (use 7), adult cartridge, pads, shock, retrieve at 110 s, power off.</summary>
         static byte[] UseD23(string file_id, string device_id, uint use_id)
         {
             return Events(file_id, device_id, "SN1", use_id, PowerOn(100), StartRecording(100, 0, 200, use_id),
-                Cartridge(101, CartridgeType.CARTRIDGE_ADULT), Shock(105, 7700, 5000), Retrieve(110, RetrieveTime), PowerOff(200));
+                Cartridge(101, CartridgeType.CARTRIDGE_ADULT), PadsInstalled(102), Shock(105, 7700, 5000), Retrieve(110, RetrieveTime), PowerOff(200));
         }
 
         /// <summary>SN1-0-7.d23/.d06 of an HS1, and a .d23 of another device.</summary>
@@ -117,11 +117,12 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             Assert.IsType<HS1IncidentCase>(ic);
             Assert.Equal("HS1", ic.DeviceInfo.DeviceName);
             Assert.Equal(new[] { MonitorEventType.powerCycleOn, MonitorEventType.ecgStart, MonitorEventType.cartridgeInstalled,
-                MonitorEventType.shockDelivered, MonitorEventType.powerCycleOff }, ic.Events.Select(e => e.TypeOfEvent).ToArray());
-            Assert.Equal(new[] { 0, 200, 1000, 5000, 100000 }, ic.Events.Select(e => e.Milliseconds).ToArray());
+                MonitorEventType.padsConnected, MonitorEventType.shockDelivered, MonitorEventType.powerCycleOff }, ic.Events.Select(e => e.TypeOfEvent).ToArray());
+            Assert.Equal("Pads connected", ic.Events[3].Caption);
+            Assert.Equal(new[] { 0, 200, 1000, 2000, 5000, 100000 }, ic.Events.Select(e => e.Milliseconds).ToArray());
             Assert.False(((ICartridgeInstallEvent)ic.Events[2]).IsPediatric);
             // The retrieve is kept as an internal device-specific event.
-            Assert.Single(((IncidentCase)ic).EventsIncludingInternal, e => e is IProprietaryEvent && e.Milliseconds == 10000);
+            Assert.Single(ic.EventsIncludingInternal, e => e is IProprietaryEvent && e.Milliseconds == 10000);
             Assert.Equal(RetrieveTime.AddSeconds(-10), ic.Epoch);
 
             IECGDataSegment ecg = ic.ECGDataSegments.Single();

@@ -1,8 +1,7 @@
 namespace Zentevik.LanmeBex.DataSDK.HS1
 {
 	/// <summary>
-	/// HS1 event types cast to MonitorEventType: the same code where MonitorEventType has the same
-	/// event, otherwise a code from 1000 on that no MonitorEventType uses.
+	/// HS1 event types cast to MonitorEventType: the same code as the MonitorEventType of the same event.
 	/// </summary>
 	internal enum DTMonitorProEventType : short
 	{
@@ -13,10 +12,10 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 		pet = (short)MonitorEventType.modeSwitchTraining,
 		shockAdvised = (short)MonitorEventType.shockAdvised,
 		shockInitiatedPressed = (short)MonitorEventType.shockInitiated,
-		analyzedByAllDataBuffers = 1000,
-		dataBufferAvailable = 1001,
-		electrodesLeadsInstalled = 1002,
-		electrodesLeadsRemoved = 1003,
-		shockButton_NotPressed = 1004
+		analyzedByAllDataBuffers = (short)MonitorEventType.shockDecision,
+		dataBufferAvailable = (short)MonitorEventType.analysisBuffer,
+		electrodesLeadsInstalled = (short)MonitorEventType.padsConnected,
+		electrodesLeadsRemoved = (short)MonitorEventType.padsDisconnected,
+		shockButton_NotPressed = (short)MonitorEventType.shockButtonNotPressed
 	}
 }
