@@ -10,6 +10,9 @@ namespace Zentevik.LanmeBex.DataSDK
 		string CandidateId { get; }
 		string FolderPath { get; }
 		string CaseFile { get; }
+		string Source { get; }
+		string ReferenceID { get; }
+		string InstitutionName { get; }
 
 		/// <summary>
 		/// Defaults to CandidateId.

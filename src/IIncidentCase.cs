@@ -8,6 +8,10 @@ namespace Zentevik.LanmeBex.DataSDK
 	public interface IIncidentCase
 	{
 		string IncidentCaseId { get; }
+		string InternalId { get; }
+		string ReferenceID { get; }
+		string InstitutionName { get; }
+		string DeviceId { get; }
 
 		/// <summary>
 		/// The start time of the case; event and segment times are offsets from it.
@@ -25,6 +29,11 @@ namespace Zentevik.LanmeBex.DataSDK
 		/// The events, without the device-internal ones, sorted by time.
 		/// </summary>
 		MonitorEventCollection Events { get; }
+
+		/// <summary>
+		/// The events, the device-internal ones included.
+		/// </summary>
+		MonitorEventCollection EventsIncludingInternal { get; }
 
 		TrendingCollection TrendingData { get; }
 		ECGDataSegmentCollection ECGDataSegments { get; }

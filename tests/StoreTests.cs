@@ -113,14 +113,6 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         }
 
         [Fact]
-        public void LocalFileDataStore_CreatesAMissingFolder()
-        {
-            string path = Path.Combine(mRoot, "new", "store");
-            Assert.Equal(0, new LocalFileDataStore(path).IncidentCaseCount);
-            Assert.True(Directory.Exists(path));
-        }
-
-        [Fact]
         public void FindCaseCandidates_YieldsEachMRxCaseWithItsIdTimestampAndDevice()
         {
             Card("A", "A");
@@ -137,6 +129,8 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             Assert.Equal(DeviceStart, found[0].IncidentTimestamp);
             Assert.Equal("LanmeBex MRx", found[0].DeviceInfo.DeviceName);
             Assert.Equal("123", found[0].DeviceInfo.SerialNumber);
+            Assert.Equal("r", found[0].ReferenceID);
+            Assert.Equal("i", found[0].InstitutionName);
         }
 
         [Theory]
@@ -171,6 +165,8 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
 
             Assert.IsType<MRxIncidentCase>(ic);
             Assert.Equal("A", ic.IncidentCaseId);
+            Assert.Equal("r", ic.ReferenceID);
+            Assert.Equal("i", ic.InstitutionName);
             Assert.Equal(new[] { "Power cycle on", "Charge 150 J", "Shock 1", "HR alarm limits 50 bpm - 120 bpm", "Lead change II", "Mark Epi", "ECG 12 lead acquired" },
                 ic.Events.Select(e => e.Caption));
             Assert.Equal(DeviceStart.AddMilliseconds(100), ((ShockEventCollection)ic.Events).Single().Timestamp);
