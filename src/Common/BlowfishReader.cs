@@ -57,7 +57,7 @@ namespace Zentevik.LanmeBex.DataSDK.Common {
     public override void Flush() { }
 
     public override long Length {
-      get { return mStream.Length; }
+      get { throw new NotSupportedException(); }
     }
 
     public override long Position {

@@ -84,7 +84,7 @@ namespace Zentevik.LanmeBex.DataSDK.Hic {
         public abstract int GetData(int index, int file_offset, int length, ref byte[] buf);
         public abstract Stream GetStream(int index);
         /// <summary>
-        /// ext includes the dot, as in ".s00"; the case is ignored.
+        /// ext includes the dot, as in ".s00"; the case is ignored. Null when no member has it.
         /// </summary>
         public string[] GetMembersOfExtension(string ext) {
             List<string> names = new List<string>();
@@ -93,7 +93,7 @@ namespace Zentevik.LanmeBex.DataSDK.Hic {
                     names.Add( m.Name);
                 }
             }
-            return names.ToArray();
+            return names.Count == 0 ? null : names.ToArray();
         }
     }
 }
