@@ -192,11 +192,12 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         public void Load_ReadsASegmentFromItsSampleIndex()
         {
             string dir = TempDir();
-            new XLCase().Sos(0, 2, 0).Sos(6000, 1, 1000).Write(dir, "c");
+            // The incident runs on past the samples, so the file caps the last segment.
+            new XLCase { ElapsedMs = 20000 }.Sos(0, 2, 0).Sos(6000, 1, 1000).Write(dir, "c");
 
             var segs = ImportAndLoad(dir, "SN9-7").ECGDataSegments;
 
-            Assert.Equal(new[] { 1000, 800 }, segs.Select(s => s.NSamples));
+            Assert.Equal(new[] { 1000, 1000 }, segs.Select(s => s.NSamples));
             Assert.Equal(new[] { 2, 1 }, segs.Select(s => s.LeadID));
             int[] data;
             segs[1].GetData(0, 2, out data);

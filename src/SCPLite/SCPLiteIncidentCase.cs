@@ -191,7 +191,7 @@ namespace Zentevik.LanmeBex.DataSDK.SCPLite
                      // Samples are 2 bytes, so the last segment is capped by what is actually in
                      // the file, as well as by the remaining incident time.
                      int owndataSampleRatio = (int)((SubDataStreamLength(mIndexInfo.ECGRhythmDataFilename) -
-                                           dataBlockFileOffset)/2);
+                                           dataBlockFileOffset)/2) - b.SampleIndex;
                      int owndataTimeRatio = Impl.ECGDataSegment.SampleDelta(mInfo.IncidentElapsedMilliseconds - b.Milliseconds, sampleRate);
                      dsample = Math.Min(owndataSampleRatio, owndataTimeRatio);
                   }
@@ -351,7 +351,7 @@ namespace Zentevik.LanmeBex.DataSDK.SCPLite
                   if (i == sosevs.Count - 1)
                   {
                      int owndataSampleRatio = (int)((SubDataStreamLength(mIndexInfo.ImpedanceDataFilename) -
-                                           dataBlockFileOffset)/2);
+                                           dataBlockFileOffset)/2) - b.SampleIndex;
                      int owndataTimeRatio = Impl.ECGDataSegment.SampleDelta(mInfo.IncidentElapsedMilliseconds - b.Milliseconds, sampleRate);
                      dsample = Math.Min(owndataSampleRatio, owndataTimeRatio);
                   }
