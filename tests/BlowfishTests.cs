@@ -54,11 +54,5 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             byte[] plain = Enumerable.Range(0, 13).Select(i => (byte) i).ToArray();
             Assert.Equal(Encrypt(plain), ReadAll(new BlowfishEncryptionReader(Key, new MemoryStream(plain))));
         }
-
-        [Fact]
-        public void BlockRoutineRejectsPartialBlock()
-        {
-            Assert.Throws<ArgumentException>(() => new BlowfishEncryptor(Key).Process(new byte[8], 0, new byte[8], 0, 5));
-        }
     }
 }

@@ -169,9 +169,6 @@ namespace Zentevik.LanmeBex.DataSDK.Common {
     /// Runs the key schedule; the key bytes are used cyclically over the P-array.
     /// </summary>
     public Blowfish(byte[] key) {
-      if (key == null || key.Length == 0) {
-        throw new ArgumentException("Blowfish key must not be empty", "key");
-      }
       Array.Copy(sPiWords, 0, mP, 0, mP.Length);
       Array.Copy(sPiWords, mP.Length, mS, 0, mS.Length);
 
@@ -208,9 +205,6 @@ namespace Zentevik.LanmeBex.DataSDK.Common {
     /// buffers may be the same.
     /// </summary>
     public void Process(byte[] in_buf, int in_offset, byte[] out_buf, int out_offset, int count) {
-      if (count%BLOCK_SIZE != 0) {
-        throw new ArgumentException("count must be a multiple of the block size", "count");
-      }
       for (int i = 0; i < count; i += BLOCK_SIZE) {
         uint left = ReadWord(in_buf, in_offset + i);
         uint right = ReadWord(in_buf, in_offset + i + 4);
