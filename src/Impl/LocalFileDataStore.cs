@@ -186,14 +186,17 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
            {
             try
                {
-               if( mStore != null && HicUtility.Exists(System.IO.Path.Combine(mStore.FullName, filename)) )
+               if( mStore != null )
                   {
                   // The file name is built as <case_id>.hic directly under the store directory.
                   string file = System.IO.Path.Combine(mStore.FullName, filename);
-                  HicUtility.Delete(file);
-                  // Clears the cache so the next read reloads the cases from disk.
-                  this.Refresh();
-                  return true;
+                  if( HicUtility.Exists(file) )
+                     {
+                     HicUtility.Delete(file);
+                     // Clears the cache so the next read reloads the cases from disk.
+                     this.Refresh();
+                     return true;
+                     }
                   }
                }
             catch( Exception ex )
