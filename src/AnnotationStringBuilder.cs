@@ -137,6 +137,8 @@ namespace Zentevik.LanmeBex.DataSDK
                 // For noninvasive pressure, TimeTakenMS is added after a space.
                 mSB.Append(" ").Append(inbp3.TimeTakenMS);
             }
+
+			mNParam++;
         }
 
 		
