@@ -120,9 +120,9 @@ namespace Zentevik.LanmeBex.DataSDK.Bth
             if (IsConnected)
             {
                 // A null name with the parent flag set moves up one level. If the stack is already
-                // empty, Pop throws InvalidOperationException even after the server answered OK.
+                // empty, it is left as it is even after the server answered OK.
                 ResponsePacket resp_packet = mConnection.SetPath(null, true, true);
-                if (resp_packet.ResponseCode == ResponseCode.OK)
+                if (resp_packet.ResponseCode == ResponseCode.OK && mFolderStack.Count > 0)
                 {
                     // if succeeded, also update local folder stack
                     mFolderStack.Pop();
