@@ -196,10 +196,11 @@ namespace Zentevik.LanmeBex.DataSDK.Bth.Ms
             {
                 do
                 {
-                    // Each call waits for exactly 4000 bytes, so a final short block ends in a
-                    // timeout or close exception; that exception is swallowed and its partial
-                    // bytes are lost.
-                    rx = Receive(temp_buf, 0, temp_buf.Length);
+                    // Each call takes whatever has arrived, up to 4000 bytes, so a final short
+                    // block ends the loop with its bytes kept. Silence for the timeout ends it too.
+                    if (!mSocket.Poll(mReceiveTimeout, SelectMode.SelectRead))
+                        break;
+                    rx = mSocket.Receive(temp_buf, 0, temp_buf.Length, SocketFlags.None);
                     if (rx > 0)
                     {
                         data.Write(temp_buf, 0, rx);
@@ -207,8 +208,19 @@ namespace Zentevik.LanmeBex.DataSDK.Bth.Ms
                     }
                 } while (rx == temp_buf.Length);
             }
-            catch (Exception)
+            catch (BthException)
             {
+                throw;
+            }
+            catch (SocketException se)
+            {
+                BthException bthe = new BthException(se, "BluetoothScoketTransport, receive socket exception, error code {0}", se.ErrorCode);
+                bthe.ErrorCode = (CommErrorCode)(100000 + se.ErrorCode);
+                throw bthe;
+            }
+            catch (Exception e)
+            {
+                throw new BthException(e, "BluetoothScoketTransport, receive exception");
             }
 
             return bytes_received;
