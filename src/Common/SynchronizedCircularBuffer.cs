@@ -304,6 +304,7 @@ namespace Zentevik.LanmeBex.DataSDK.Common
 			if (disposing) {
 				EOB = true;
 				try {
+					mSpaceAvailable.Set();
 					mDataAvailable.Close();
 					mSpaceAvailable.Close();
 				}
