@@ -54,6 +54,11 @@ namespace Zentevik.LanmeBex.DataSDK.ECGRendering {
                   // caller's original collection is left alone.
                   mDataSegments.Dispose();
               }
+
+              if (mStripSegments != null) {
+                  mStripSegments.Dispose();
+                  mStripSegments = null;
+              }
               
               if(components != null) {
 				  components.Dispose();
