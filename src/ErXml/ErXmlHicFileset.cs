@@ -17,6 +17,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
         IHicWriter mHicWriter = null;
         private string mIndexFilename = null;
         private List<Stream> mOpenStreams = new List<Stream>();
+        private List<XmlWriter> mOpenXmlWriters = new List<XmlWriter>();
 
         public ErXmlHicFileset(String name)
         {
@@ -39,9 +40,11 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
             Stream s = CreateFile(name);
             if (s != null)
             {
-                // The XmlWriter wraps a stream already tracked in mOpenStreams, so disposing the
-                // set closes it even if the caller never disposes the writer.
-                return XmlWriter.Create(s);
+                // The XmlWriter and its stream are both tracked, so disposing the set flushes and
+                // closes them even if the caller never disposes the writer.
+                XmlWriter w = XmlWriter.Create(s);
+                this.mOpenXmlWriters.Add(w);
+                return w;
             }
             return null;
         }
@@ -88,6 +91,18 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
             {
                 // Close failures are swallowed so one bad stream cannot stop the rest or the
                 // writer from being disposed.
+                foreach (XmlWriter w in this.mOpenXmlWriters)
+                {
+                    try
+                    {
+                        w.Close();
+                    }
+                    catch (Exception)
+                    {
+
+                    }
+                }
+                this.mOpenXmlWriters.Clear();
                 foreach (Stream s in this.mOpenStreams)
                 {
                     try
