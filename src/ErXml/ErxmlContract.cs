@@ -430,7 +430,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
               }
             }
 
-            Impl.FeatureLine[] lines = internalEcgSeg.FeatureLines;
+            Impl.FeatureLine[] lines = internalEcgSeg != null ? internalEcgSeg.FeatureLines : null;
             if (lines != null && lines.Length > 0)
             {
                 waveFormListWaveFormScaleFeatureLine[] js_lines = new waveFormListWaveFormScaleFeatureLine[lines.Length];
