@@ -74,7 +74,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml
 
         internal TYPEVitalSignMeas( string type, decimal value ) {
             measTypeField = type;
-            measValue     = value.ToString();
+            measValue     = System.Xml.XmlConvert.ToString(value);
             // additonal info, not really part of TYPEVitalSignMeas:
             measStateField = "Valid";
         }
