@@ -156,7 +156,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml {
 			CreateParamCollection();
 			eventListEvtParam p = new eventListEvtParam();
 			p.type = mea.TypeOfMeasurement.ToString();
-			p.value = mea.DecimalValue.ToString();
+			p.value = XmlConvert.ToString( mea.DecimalValue );
 			p.units = mea.Unit.ToString();
 			mParams.Add( p );
 		}
@@ -195,7 +195,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml {
 			CreateParamCollection();
 			eventListEvtParam p = new eventListEvtParam();
 			p.type = name;
-			p.value = val.ToString();
+			p.value = Convert.ToString( val, System.Globalization.CultureInfo.InvariantCulture );
 			p.units = unit.ToString();
 			mParams.Add( p );
 		}
@@ -228,7 +228,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXml {
 			if ( null != mea ) {
 				eventListEvtParam p = new eventListEvtParam();
 				p.type = bp_type;
-				p.value = mea.DecimalValue.ToString();
+				p.value = XmlConvert.ToString( mea.DecimalValue );
 				p.units = mea.Unit.ToString();
 				p.measLabel = BPUtility.ToString( src );
 				mParams.Add( p );
