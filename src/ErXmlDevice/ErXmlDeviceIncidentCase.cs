@@ -223,8 +223,8 @@ namespace Zentevik.LanmeBex.DataSDK.ErXmlDevice
             if (this.mMonitorEventsParsed == null)
             {
                 this.LoadEventsAndTrendingData();
-                // The delay adjustment runs only on the first parse. If loadTrendings parsed
-                // first, mMonitorEventsParsed is already set and this block is skipped.
+                // The delay adjustment runs only on the first parse. loadTrendings parses
+                // through this method too, so the adjustment is applied whichever loads first.
                 if (ErXmlDeviceIncidentCase.sAdjustCprEventTime)
                 {
                     // The same parsed collection is cast to both the compression and the
@@ -259,7 +259,7 @@ namespace Zentevik.LanmeBex.DataSDK.ErXmlDevice
         {
             if (this.mTrendingParsed == null)
             {
-                this.LoadEventsAndTrendingData();
+                this.loadEvents();
             }
             return this.mTrendingParsed;
         }
