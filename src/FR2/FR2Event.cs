@@ -188,6 +188,7 @@ namespace Zentevik.LanmeBex.DataSDK.FR2
 								TraceLog.LogWarning("FR2 epoch not exactly match on continued use, current = {0}, cont use = {1}",
 									mEpoch, epoch);
 							}
+							UpdateEventsWithPendingTimeAdjustment(cu);
 						}
 						else
 						{
