@@ -63,7 +63,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 			byte [] cdr_header_buf = new byte[ev_header_size];
 			try
 			{
-				while (ev_stream.Read (cdr_header_buf, 0, ev_header_size) == ev_header_size)
+				while (IoUtil.Read (ev_stream, cdr_header_buf) == ev_header_size)
 				{
 					int hs1_offset = 0;
 					RecordHeader cdr_header = new RecordHeader (cdr_header_buf, ref hs1_offset);
@@ -110,7 +110,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 			{
 				ev_buf = new byte [ (int) cdr_header.DataSize];
 				// A truncated payload ends decoding instead of decoding a short record.
-				if (ev_stream.Read (ev_buf, 0, ev_buf.Length) != ev_buf.Length) return false;
+				if (IoUtil.Read (ev_stream, ev_buf) != ev_buf.Length) return false;
 			}
 			return factory (cdr_header, ev_buf);
 		}
