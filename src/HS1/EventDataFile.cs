@@ -83,7 +83,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
             int offset = 0;
             // Each step reads a header and then skips DataSize bytes; a record whose size runs
             // past the end makes Array.Copy throw.
-            while (offset < mEventDataBuffer.Length)
+            while (mEventDataBuffer != null && offset < mEventDataBuffer.Length)
             {
                 RecordHeader rec = new RecordHeader(mEventDataBuffer, ref offset);
                 byte[] data = new byte[rec.DataSize];
@@ -354,6 +354,8 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
                     prev_elapsed_seconds = event_hdr.ElapsedSeconds;
                     offset += event_hdr.DataSize;
                 }
+                if (current_usage_start_offset != -1 && current_usage_valid)
+                    AddUsage(ecz, use_id, current_usage_start_offset, Math.Min(offset, buf.Length));
                 // Device files are attached only after every use is found, so each use sees the
                 // final set.
                 for (int i = 0; i < mPatientUses.Count; ++i)
