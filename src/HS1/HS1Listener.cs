@@ -205,8 +205,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
         {
             // Abort and OnTimeout only wake the waiter if it is still in the list. If a connection
             // already claimed it, Set is skipped.
-            HS1Listener listener = GetListenerOutFromList(this.mRemoteEndPoint);
-            if (listener != null)
+            if (TakeOutFromList())
             {
                 mWaitEvent.Set();
                 CheckListener();
@@ -261,12 +260,24 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
         /// <param name="target"></param>
         private void OnTimeout(object target)
         {
-            HS1Listener listener = GetListenerOutFromList(this.mRemoteEndPoint);
-            if (listener != null)
+            if (TakeOutFromList())
             {
                 mWaitEvent.Set();
                 CheckListener();
             }
+        }
+
+        private bool TakeOutFromList()
+        {
+            lock (sListeners)
+            {
+                if (sListeners.Contains(this))
+                {
+                    sListeners.Remove(this);
+                    return true;
+                }
+            }
+            return false;
         }
 
         private static void CheckListener()
