@@ -262,6 +262,11 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
 				return false;
 			}
 
+			if (first.SampleRate != second.SampleRate)
+			{
+				return false;
+			}
+
 			int gap = GapSampleDelta(second.StartTime - first.EndTime, first.SampleRate);
 			// Gaps of up to two whole samples can be bridged; overlaps give a negative gap and are
 			// also accepted and later trimmed.
