@@ -84,8 +84,9 @@ namespace Zentevik.LanmeBex.DataSDK.Impl {
                 if (null == mEvents) {
                     lock (this) {
                         if (null == mEvents) {
-                            mEvents = loadEvents();
-                            mEvents.Sort();
+                            MonitorEventCollection events = loadEvents();
+                            events.Sort();
+                            mEvents = events;
                         }
                     }
                 }
@@ -109,8 +110,9 @@ namespace Zentevik.LanmeBex.DataSDK.Impl {
                         {
                             // Trendings are loaded once, sorted, and then handed out only as
                             // copies.
-                            mTrendings = loadTrendings();
-                            mTrendings.Sort();
+                            TrendingCollection trendings = loadTrendings();
+                            trendings.Sort();
+                            mTrendings = trendings;
                         }
                     }
                 }
@@ -124,10 +126,11 @@ namespace Zentevik.LanmeBex.DataSDK.Impl {
                 if (null == mEvents) {
                     lock (this) {
                         if (null == mEvents) {
-                            // Whichever of Events and this getter runs first fills mEvents; only
-                            // Events sorts it, so the order seen here depends on which ran first.
-                            mEvents = loadEvents();
-                            // At this point we do not need to sort because we need this list internally only
+                            // Whichever of Events and this getter runs first fills mEvents; both
+                            // sort it before publishing, so the order does not depend on which ran first.
+                            MonitorEventCollection events = loadEvents();
+                            events.Sort();
+                            mEvents = events;
                         }
                     }
                 }
@@ -144,7 +147,7 @@ namespace Zentevik.LanmeBex.DataSDK.Impl {
                 if (null == m12LeadECGs) {
                     lock (this) {
                         if (null == m12LeadECGs) {
-                            m12LeadECGs = new TwelveLeadECGCollection();
+                            TwelveLeadECGCollection ecgs = new TwelveLeadECGCollection();
 
                             // Both casts build filtered collections from the event list, so hidden
                             // internal events are not considered here.
@@ -158,8 +161,9 @@ namespace Zentevik.LanmeBex.DataSDK.Impl {
                             TwelveLeadDataAcquiredEventCollection final12LeadList = acquired12LeadEvents.Select(deletedMatching.FileNotInDeletedList);
 
                             foreach (ITwelveLeadDataAcquiredEvent lead_12_evt in final12LeadList) {
-                                m12LeadECGs.Add(new TwelveLeadECG(this, lead_12_evt));
+                                ecgs.Add(new TwelveLeadECG(this, lead_12_evt));
                             }
+                            m12LeadECGs = ecgs;
                         }
                     }
                 }
