@@ -37,7 +37,7 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
                     }
                     else
                     {
-                        return new ModeSwitchEvent(evt_type);
+                        break;
                     }
                 case MonitorEventType.ptAgeType:
                     // The result is null when neither named parameter resolves. The break then
