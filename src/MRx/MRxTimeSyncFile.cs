@@ -175,7 +175,7 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
             // slashes, which every platform's Path methods split on.
             String b = AsciiEncoderUtil.GetStringNoNullChar(buf, 345, 155);
 
-            this.Name = b + a;
+            this.Name = b.Length > 0 ? b + "/" + a : a;
             this.Name = Name.Replace('\\', '/');
 
             int len = 0;
