@@ -155,7 +155,7 @@ namespace Zentevik.LanmeBex.DataSDK.MRx
             byte[] header_buf = new byte[BlockSize];
             // A short read ends the scan, so a truncated last block counts as the end of the
             // archive.
-            while (tgz_stream.Read(header_buf, 0, BlockSize) == BlockSize)
+            while (IoUtil.Read(tgz_stream, header_buf) == BlockSize)
             {
                 TarHeader header = new TarHeader(header_buf);
                 if (header.OK)
