@@ -176,12 +176,16 @@ namespace Zentevik.LanmeBex.DataSDK.Net
 
             byte[] buf = new byte[4000];
             int bytes_received;
-            // Loops until the peer closes the connection, so this blocks on a connection that
-            // stays open.
+            // Waits for the first data, then reads only what is already available, stopping
+            // early if the peer closes the connection.
             while ((bytes_received = mSocket.Receive(buf)) != 0)
             {
                 data.Write(buf, 0, bytes_received);
                 result += bytes_received;
+                if (mSocket.Available == 0)
+                {
+                    break;
+                }
             }
 
             return result;
