@@ -260,10 +260,13 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
                 }
             }
 
-            // Copies a full block. If data is shorter than one block, for example when called with
-            // small data, this throws.
-            Array.Copy(data, 0, msgBlock, 0, maxNameBytesAllowed);
-            firstPacket.Add(new BodyHeader(msgBlock));
+            // Copies a full block. If data fits in one block, the first packet carries only headers
+            // and all data goes in the last packet.
+            if (numberOfPacketsRequired > 1)
+            {
+                Array.Copy(data, 0, msgBlock, 0, maxNameBytesAllowed);
+                firstPacket.Add(new BodyHeader(msgBlock));
+            }
             ResponsePacket res = Send(firstPacket);
 
             // A null reply from a lost connection throws here, since res is used without a check.
