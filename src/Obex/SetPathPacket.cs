@@ -36,18 +36,18 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
 		}
 
 		/// <summary>
-		/// Setpath carries a flags byte and a constant byte before the headers; 0x80 means go up
-		/// one level, 0x40 means do not create.
+		/// Setpath carries a flags byte and a constant byte before the headers; 0x01 means go up
+		/// one level, 0x02 means do not create.
 		/// </summary>
 		protected override void OnSerialize(System.IO.Stream s)
 		{
 			byte v = 0;
 
 			if (mDotDot)
-				v |= 0x80;
+				v |= 0x01;
 
 			if (mNoCreate)
-				v |= 0x40;
+				v |= 0x02;
 
 			s.WriteByte(v);
 			s.WriteByte(0);
@@ -65,8 +65,8 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
 
 			byte v = data[offset++];
 			//second byte was already checked
-			mDotDot = ((v & 0x80) != 0);
-			mNoCreate = ((v & 0x40) != 0);
+			mDotDot = ((v & 0x01) != 0);
+			mNoCreate = ((v & 0x02) != 0);
 			++offset;
 
 			base.OnDeserialize(data, ref offset, end_offset);
