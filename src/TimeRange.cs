@@ -75,7 +75,7 @@ namespace Zentevik.LanmeBex.DataSDK
             {
                 if (current < sorted[i].BeginMsec)
                 {
-                    result.Add(new TimeRange(current, sorted[i].BeginMsec));
+                    result.Add(new TimeRange(current, Math.Min(sorted[i].BeginMsec, original_range.EndMsec)));
                 }
                 if (sorted[i].EndMsec > current)
                 {
