@@ -681,9 +681,9 @@ namespace Zentevik.LanmeBex.DataSDK.TwelveLead
             ReconcileFiltersToApply(ref lf, ref lp, ref hp, ref muscle);
             DoFilter(lf, lp, hp, muscle);
             mFiltered = true;
-            if (lf != LineFilterType.LF_None)
+            if (lf == LineFilterType.LF50 || lf == LineFilterType.LF60)
             {
-                mLineFiltered = lf;
+                mLineFiltered = ((mLineFiltered == LineFilterType.LF50 || mLineFiltered == LineFilterType.LF60) && mLineFiltered != lf) ? LineFilterType.LF5060 : lf;
             }
             if (lp != LowPassFilterType.LP_None)
             {
