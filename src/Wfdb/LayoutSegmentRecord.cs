@@ -41,7 +41,7 @@ namespace Zentevik.LanmeBex.DataSDK.Wfdb
 				    gain = 1 / lead.LSBUnit;
 			    w.WriteLine("~ {0} {1}/{2} {3} {4} {5} {6} {7} {8}",
 						    0,
-						    gain, lead.Unit,
+						    gain.ToString(System.Globalization.CultureInfo.InvariantCulture), lead.Unit,
 						    0, // first sample }
 						    0, // checksum }
 						    0, // bsize... default to 0

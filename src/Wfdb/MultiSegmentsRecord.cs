@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using Zentevik.LanmeBex.DataSDK.Common;
 using Zentevik.LanmeBex.DataSDK.ErXml;
 
@@ -250,8 +251,8 @@ namespace Zentevik.LanmeBex.DataSDK.Wfdb
 		    {
                 DateTime start = mEpoch.Value.AddMilliseconds(mInterval.BeginMsec);
 
-			    w.WriteLine("{0}/{1} {2} {3} {4} {5:HH:mm:ss.fff dd/MM/yyyy}", 
-						    mName, n_segments, mNLeads, mSamplingRate, nSamples, start);
+			    w.WriteLine("{0}/{1} {2} {3} {4} {5}", 
+						    mName, n_segments, mNLeads, mSamplingRate, nSamples, start.ToString("HH:mm:ss.fff dd/MM/yyyy", CultureInfo.InvariantCulture));
 		    }
 		    else
 		    {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using Zentevik.LanmeBex.DataSDK.Impl;
 using Zentevik.LanmeBex.DataSDK.ErXml;
 
@@ -74,8 +75,8 @@ namespace Zentevik.LanmeBex.DataSDK.Wfdb
                 // Base time is the epoch moved forward to the interval start, so each segment
                 // record gets its own start time.
                 DateTime dt = mEpoch.Value.AddMilliseconds(mInterval.BeginMsec);
-				w.WriteLine("{0} {1} {2} {3} {4:HH:mm:ss.fff dd/MM/yyyy}", mName, mLeads.Count,
-					mSamplingRate, mNSamples, dt);
+				w.WriteLine("{0} {1} {2} {3} {4}", mName, mLeads.Count,
+					mSamplingRate, mNSamples, dt.ToString("HH:mm:ss.fff dd/MM/yyyy", CultureInfo.InvariantCulture));
 			}
 			else
 			{
@@ -159,7 +160,7 @@ namespace Zentevik.LanmeBex.DataSDK.Wfdb
 						CopyData(st_dat, ecg, mInterval.BeginMsec, mNSamples, scaled_bits_shift);
 					}
 
-					w_hea.WriteLine("{0} 16 {1}/{2} 0 0 0 0 0 {3}", dat_name, full_amp, ecg.Unit, sample_name);
+					w_hea.WriteLine("{0} 16 {1}/{2} 0 0 0 0 0 {3}", dat_name, full_amp.ToString(CultureInfo.InvariantCulture), ecg.Unit, sample_name);
 
 					return true;
 				}
