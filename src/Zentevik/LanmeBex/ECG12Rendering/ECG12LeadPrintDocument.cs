@@ -320,6 +320,7 @@ namespace Zentevik.LanmeBex.ECG12Rendering
             else
             {
                 this.nPageNumber = 0;
+                this.nPages = 0;
             }
             base.OnBeginPrint(e);
         }
@@ -344,7 +345,7 @@ namespace Zentevik.LanmeBex.ECG12Rendering
             }
 
             // find out how many pages... In this case we have a fixed form factor, so we only
-            // need to do this once
+            // need to do this once per print job
             if (nPages == 0)
             {
                 // Only Letter paper gets the Letter layout; every other paper kind falls back to
