@@ -184,5 +184,14 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             Assert.Equal(RetrieveTime.AddSeconds(-40), uses[0].IncidentTimestampByDevice);
             Assert.Equal(RetrieveTime.AddSeconds(10), uses[1].IncidentTimestampByDevice);
         }
+
+        [Fact]
+        public void History_OffersTheUseStillOpenAtItsEnd()
+        {
+            Write(Source, "open.d20", Events("d20", "FRx", "SN9", 0, PowerOn(60), StartRecording(60, 3, 0, 3)));
+            Write(Source, "open.ecz", Ecz("SN9", SectorCount(3, 0, 3), PatientData(Deltas)));
+
+            Assert.Equal(new[] { "SN9-3-3" }, Ids(Api.FindCaseCandidates(Source, 0)));
+        }
     }
 }

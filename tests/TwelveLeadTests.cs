@@ -230,6 +230,10 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             IData12 data = Reader12.Load(Xml(Record(leads, false, bandwidth: "<notchfiltersetting>50</notchfiltersetting>")));
             Assert.StartsWith("50~ ", data.ECGData.Filters);
             Assert.True(Rms(data.ECGData.ChannelData(0).Data) < 0.1 * Rms(leads[0]));
+
+            // Both notches cannot be applied together, so none is applied and none is reported.
+            data = Reader12.Load(Xml(Record(leads, false, bandwidth: "<notchfiltersetting>50 60</notchfiltersetting>")));
+            Assert.DoesNotContain("~", data.ECGData.Filters);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -124,6 +125,25 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             Assert.StartsWith("# ", annos[0].Aux);
             Assert.Equal(new[] { "Evt powerCycleOn", "Evt padsOn", "Evt energySelect", "Evt leadsOff" },
                 annos.Skip(1).Select(a => a.Aux.Split(':')[0]));
+        }
+
+        [Fact]
+        public void Export_WritesInvariantDates_UnderACultureWithOtherSeparators()
+        {
+            IIncidentCase ic = TwoSegmentCase();
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                new WfdbSerializer("case", mOut).Serialize(ic);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            Assert.EndsWith(" 03:04:05.000 02/01/2020", Hea("case_250")[0]);
+            Assert.EndsWith(" 03:04:08.000 02/01/2020", Hea("case_250_2")[0]);
         }
 
         [Fact]

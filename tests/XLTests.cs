@@ -189,6 +189,18 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
         }
 
         [Fact]
+        public void Events_AreInTimeOrder_AlsoWhenTheEcgIsReadFirst()
+        {
+            string dir = TempDir();
+            new XLCase().Shock(2000, 150, 80).Sos(0, 2, 0).PowerOff(6000).Write(dir, "c");
+
+            IIncidentCase ic = ImportAndLoad(dir, "SN9-7");
+
+            Assert.Single(ic.ECGDataSegments);
+            Assert.Equal(new[] { 0, 2000, 6000 }, ic.Events.Select(e => e.Milliseconds));
+        }
+
+        [Fact]
         public void Load_ReadsASegmentFromItsSampleIndex()
         {
             string dir = TempDir();
