@@ -40,7 +40,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
                 {
                     // Matches the extension after its dot by its first three characters, ignoring
                     // case, so numbered variants such as d23 followed by more digits also match.
-                    if (String.Compare(PatientEventsFile.FileID, 0, ext, 1, PatientEventsFile.FileID.Length, true) == 0) // 2007-04-05 TFS issue 1027: event file with PatientSequence # beyond 1 and up to 99 works fine
+                    if (String.Compare(PatientEventsFile.FileID, 0, ext, 1, PatientEventsFile.FileID.Length, true) == 0) // an event file with PatientSequence # beyond 1 and up to 99 works fine
                     {
                         using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
                         {

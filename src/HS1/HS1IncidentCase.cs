@@ -90,7 +90,7 @@ namespace Zentevik.LanmeBex.DataSDK.HS1
 					{
 						// Event records begin 214 bytes into the .d23 stream, after the header
 						// that PatientEventsFile reads.
-						IoUtil.Seek(outer_stream, 214L);
+						IoUtil.Seek(outer_stream, EventDataFile.DATA_OFFSET);
 						bool isPro = false;
 						// DeviceInfo was set in LoadCaseInformation. If it is not HS1 info, the
 						// decoder defaults to non-FRx.

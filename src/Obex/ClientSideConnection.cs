@@ -240,13 +240,13 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
         ResponsePacket PutMultiple(string name, byte[] data, HeaderCollection additional_headers)
         {
             // note spec mentioned 21 extra bytes required over actual data payload
-            int maxNameBytesAllowed = MaxPacketSize - DATA_PACKET_OVERHEAD - 2 * name.Length;
+            int maxDataBytesAllowed = MaxPacketSize - DATA_PACKET_OVERHEAD - 2 * name.Length;
 
             // Ceiling division. Example: 10000 bytes with 4026 per packet gives 3 packets.
-            int numberOfPacketsRequired = (data.Length + maxNameBytesAllowed - 1) / maxNameBytesAllowed;
+            int numberOfPacketsRequired = (data.Length + maxDataBytesAllowed - 1) / maxDataBytesAllowed;
 
             // used to transport data to remote peer, use continuously
-            byte[] msgBlock = new byte[maxNameBytesAllowed];
+            byte[] msgBlock = new byte[maxDataBytesAllowed];
 
             // the first packet
             PutPacket firstPacket = new PutPacket(false, mConnectionIdHeader);
@@ -264,7 +264,7 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
             // and all data goes in the last packet.
             if (numberOfPacketsRequired > 1)
             {
-                Array.Copy(data, 0, msgBlock, 0, maxNameBytesAllowed);
+                Array.Copy(data, 0, msgBlock, 0, maxDataBytesAllowed);
                 firstPacket.Add(new BodyHeader(msgBlock));
             }
             ResponsePacket res = Send(firstPacket);
@@ -283,7 +283,7 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
                 PutPacket intermediatePacket = new PutPacket(false, mConnectionIdHeader);
                 // The same buffer is reused for every block, so each packet must be sent before it
                 // is refilled.
-                Array.Copy(data, i * maxNameBytesAllowed, msgBlock, 0, maxNameBytesAllowed);
+                Array.Copy(data, i * maxDataBytesAllowed, msgBlock, 0, maxDataBytesAllowed);
                 intermediatePacket.Add(new BodyHeader(msgBlock));
 
                 res = Send(intermediatePacket);
@@ -300,7 +300,7 @@ namespace Zentevik.LanmeBex.DataSDK.Obex
             PutPacket lastPacket = new PutPacket(true, mConnectionIdHeader);
             // The last packet carries the remainder: 10000 - 2 * 4026 = 1948 bytes in the example
             // above.
-            int offset = (numberOfPacketsRequired - 1) * maxNameBytesAllowed;
+            int offset = (numberOfPacketsRequired - 1) * maxDataBytesAllowed;
             int count = data.Length - offset;
             byte[] msgfinal = new byte[count];
             Array.Copy(data, offset, msgfinal, 0, count);
