@@ -208,10 +208,6 @@ namespace Zentevik.LanmeBex.DataSDK.Bth.Ms
                     }
                 } while (rx == temp_buf.Length);
             }
-            catch (BthException)
-            {
-                throw;
-            }
             catch (SocketException se)
             {
                 BthException bthe = new BthException(se, "BluetoothScoketTransport, receive socket exception, error code {0}", se.ErrorCode);
