@@ -4,6 +4,7 @@ using System.Linq;
 using Xunit;
 using Zentevik.LanmeBex.DataSDK.HS1;
 using Zentevik.LanmeBex.DataSDK.Impl;
+using Zentevik.LanmeBex.DataSDK.Wfdb;
 using static Zentevik.LanmeBex.DataSDK.Tests.HS1Files;
 
 namespace Zentevik.LanmeBex.DataSDK.Tests
@@ -131,6 +132,22 @@ namespace Zentevik.LanmeBex.DataSDK.Tests
             Assert.Equal(500, ecg.StartTime);
             int[] data;
             Assert.Equal(Deltas.Length, ecg.GetData(0, Deltas.Length, out data));
+        }
+
+        [Fact]
+        public void Export_KeepsTheTextOfTheErrorEventOfAnUnknownRecord()
+        {
+            Write(Source, "SN1-0-7.d23", Events("d23", "HS1", "SN1", 7, PowerOn(100), StartRecording(100, 0, 200, 7),
+                Record(CdrSystemEventType.CDR_EVENT_THERAPY_MODE_CHANGE, 101), Retrieve(110, RetrieveTime), PowerOff(200)));
+            Write(Source, "SN1-0-7.d06", Ecg("SN1", 7, 500, Deltas));
+            LocalFileDataStore store = new LocalFileDataStore(Path.Combine(mDir, "store"));
+            Assert.True(Api.FindCaseCandidates(Source, 0).Single().Load(store));
+
+            string out_dir = Path.Combine(mDir, "wfdb");
+            Directory.CreateDirectory(out_dir);
+            new WfdbSerializer("case", out_dir).Serialize(store.GetCase("SN1-0-7"));
+            string annotations = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(out_dir, "case_200.annoDataSDK")));
+            Assert.Contains("errorInfo=CDR event type CDR_EVENT_THERAPY_MODE_CHANGE", annotations);
         }
 
         [Theory]

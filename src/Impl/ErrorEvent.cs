@@ -85,8 +85,9 @@ namespace Zentevik.LanmeBex.DataSDK.Impl
         public override void Serialize(IEvt evt)
             {
             base.Serialize(evt);
-            // Only the code is serialized. The text is not written, so it is lost on export.
+            // The text, when there is one, follows the code.
             evt.Add("error", mErrorCode);
+            if (mErrorText != null) evt.Add("errorInfo", mErrorText);
             }
 
         /// <summary>
